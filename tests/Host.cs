@@ -85,8 +85,8 @@ namespace ISWU.Tests
                 if (text != null && f.Visible && f.DialogResult == DialogResult.None)
                 {
                     Prompts.Add((string)text.GetValue(f));
-                    bool yesNo = f.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes);
-                    f.DialogResult = yesNo ? Answer : DialogResult.OK;
+                    object buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    f.DialogResult = (MessageBoxButtons)buttons == MessageBoxButtons.YesNo ? Answer : DialogResult.OK;
                 }
             }
         }
