@@ -378,12 +378,11 @@ namespace _FENRIREL
                 str[24] = "Filter's Counts:" + ShrFilterCount.ToString();
                 str[25] = "Filter's Total number of steps:" + LngFilterTotalStep.ToString();
                 str[26] = "Filter's zero position:" + IntFilterZeroStep.ToString();
-                // Filter positions are 1-based here and in LoadAllParameter, so index 0 of
-                // LngFilterStartStep is never written out, and ShrFilterCount must stay below the
-                // array length.
+                // Filter positions are numbered from 1 in the file, while LngFilterStartStep holds
+                // them from index 0, as GetFilterFixParam fills it.
                 for (i = 1; i <= ShrFilterCount; i++)
                 {
-                    str[26 + i] = "No." + i.ToString() + " filter's Locating position:" + LngFilterStartStep[i].ToString();
+                    str[26 + i] = "No." + i.ToString() + " filter's Locating position:" + LngFilterStartStep[i - 1].ToString();
                 }
                 // After the loop i is ShrFilterCount + 1, so j points at the first slot after the
                 // last filter position. With 6 filters j is 33.
@@ -638,12 +637,12 @@ namespace _FENRIREL
                 str = inMyStream.ReadLine();
                 intFilterZeroStep = Convert.ToInt32(str.Substring(str.IndexOf(":") + 1));
                 // The number of position lines read depends on the filter count read just above,
-                // mirroring SaveAllParameter; lngFilterStep has 8 slots, so a count above 7 throws
-                // and the import fails.
+                // mirroring SaveAllParameter; they go to lngFilterStep from index 0, the order
+                // SetFilterFixParam sends them in.
                 for (i = 1; i <= shrFilterCount; i++)
                 {
                     str = inMyStream.ReadLine();
-                    lngFilterStep[i] = Convert.ToInt64(str.Substring(str.IndexOf(":") + 1));
+                    lngFilterStep[i - 1] = Convert.ToInt64(str.Substring(str.IndexOf(":") + 1));
                 }
                 str = inMyStream.ReadLine();
                 shrFilterUseCount = Convert.ToInt16(str.Substring(str.IndexOf(":") + 1));
@@ -765,7 +764,10 @@ namespace _FENRIREL
                 else
                     MessageBox.Show("Error reporting system parameter import:" + e.Message, "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // frmWait is closed here too, so the wait form does not stay open after an error.
-                frmWait.Close();
+                if (frmWait != null)
+                {
+                    frmWait.Close();
+                }
                 return -1;
             }
         }
