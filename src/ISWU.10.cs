@@ -91,6 +91,7 @@ namespace _FENRIREL
  
                 GrpSpecParam2.Text = "开机定位波长";           
                 RadStartPosiMode0.Text = "上次关机前的波长位置";
+                RadStartPosiMode1.Text = "指定的光栅和波长";
             
  
                 label13.Text = "号光栅";                 
@@ -207,6 +208,7 @@ namespace _FENRIREL
               
                 GrpSpecParam2.Text = "Begin Position";                               
                 RadStartPosiMode0.Text = "Instrument was shutten down last time";    
+                RadStartPosiMode1.Text = "Given grating and wavelength";
                 
     
                 label13.Text = " grating";                           

@@ -41,5 +41,34 @@ namespace ISWU.Tests
                 Assert.True(h.Prompted("Spectrometer connection failed!"));
             });
         }
+
+        [Fact]
+        public void DisconnectTurnsTheLightRed()
+        {
+            Host.Run(h =>
+            {
+                h.Connect();
+                h.Iswu.ClosePort();
+                Assert.False(h.Iswu.ConnectStatus);
+                Assert.Equal(Color.FromArgb(255, 0, 0), h.Light());
+                Assert.Empty(h.Prompts);
+            });
+        }
+
+        [Fact]
+        public void DisconnectIsRefusedWhileTheInstrumentIsBusy()
+        {
+            Host.Run(h =>
+            {
+                h.Connect();
+                h.Iswu.CurrentSpeed = 1;
+                h.At(300, () => h.Iswu.ClosePort());
+                Assert.Equal(1, h.Iswu.RunToWaveLen(1000));
+                Assert.Equal(new[] { "The spectrometer is busy, please wait!" }, h.Prompts);
+                Assert.True(h.Iswu.ConnectStatus);
+                Assert.Equal(1000, h.Iswu.CurrentWaveLen, 1);
+                Assert.Equal(Color.FromArgb(0, 192, 0), h.Light());
+            });
+        }
     }
 }
