@@ -133,22 +133,21 @@ namespace _FENRIREL
         }
 
         /// <summary>
-        /// 查询当前速度等级（v），显示在CboSpeed
+        /// 状态查询：发送命令，把回答交给apply赋值（赋值期间BlnNotUse为true，控件的事件不回发命令）
         /// </summary>
-        private short GetGratingCurrentSpeed()
+        private short ReadStatus(string sCommand, string sFunction, string sQueryCn, string sQueryEn, Action<string[]> apply)
         {
             int Step = 1;
             try
             {
-                string[] StrLines = QueryLines("v");
+                string[] StrLines = QueryLines(sCommand);
                 if (StrLines == null)
                 {
                     return -1;
                 }
                 Step++;
-                ShrCurrSpeed = Convert.ToInt16(Conversion.Val(StrLines[0]));
                 BlnNotUse = true;
-                CboSpeed.Text = ShrCurrSpeed.ToString();
+                apply(StrLines);
                 BlnNotUse = false;
                 return 1;
             }
@@ -159,19 +158,31 @@ namespace _FENRIREL
                 if (Step == 1)
                 {
                     if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetGratingCurrentSpeed中“查询当前速度”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("函数" + sFunction + "中“" + sQueryCn + "”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     else
-                        MessageBox.Show("An error occurred in the function GetGratingCurrentSpeed, \"query the current speed\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("An error occurred in the function " + sFunction + ", \"" + sQueryEn + "\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else
                 {
                     if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetGratingCurrentSpeed中“参数赋值”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("函数" + sFunction + "中“参数赋值”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     else
-                        MessageBox.Show("An error occurred in the function GetGratingCurrentSpeed, \"parameter assignment\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("An error occurred in the function " + sFunction + ", \"parameter assignment\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 return -1;
             }
+        }
+
+        /// <summary>
+        /// 查询当前速度等级（v），显示在CboSpeed
+        /// </summary>
+        private short GetGratingCurrentSpeed()
+        {
+            return ReadStatus("v", "GetGratingCurrentSpeed", "查询当前速度", "query the current speed", StrLines =>
+            {
+                ShrCurrSpeed = Convert.ToInt16(Conversion.Val(StrLines[0]));
+                CboSpeed.Text = ShrCurrSpeed.ToString();
+            });
         }
 
         /// <summary>
@@ -179,46 +190,16 @@ namespace _FENRIREL
         /// </summary>
         private short GetDoubleOutStatus()
         {
-            int Step = 1;
-            try
+            return ReadStatus("d", "GetDoubleOutStatus", "查询双出口状态", "query the double exit state", StrLines =>
             {
-                string[] StrLines = QueryLines("d");
-                if (StrLines == null)
-                {
-                    return -1;
-                }
-                Step++;
                 ShrDoubleOutEnable = Convert.ToInt16(StrLines[0]);
                 ShrDoubleOutCurrOut = Convert.ToInt16(StrLines[1]);
-                BlnNotUse = true;
                 ChkDoubleOutEnable.Checked = Convert.ToBoolean(ShrDoubleOutEnable);
                 RadDoubleOutCurrOut[ShrDoubleOutCurrOut].Checked = true;
-                BlnNotUse = false;
                 GrpDoubleOutHand.Enabled = ChkDoubleOutEnable.Checked;
                 GrpDoubleOutAuto.Enabled = ChkDoubleOutEnable.Checked;
                 ChkDoubleOutSwitchStatus.Enabled = ChkDoubleOutEnable.Checked;
-                return 1;
-            }
-            catch (Exception)
-            {
-                BlnBusy = false;
-                BlnNotUse = false;
-                if (Step == 1)
-                {
-                    if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetDoubleOutStatus中“查询双出口状态”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    else
-                        MessageBox.Show("An error occurred in the function GetDoubleOutStatus, \"query the double exit state\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                else
-                {
-                    if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetDoubleOutStatus中“参数赋值”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    else
-                        MessageBox.Show("An error occurred in the function GetDoubleOutStatus, \"parameter assignment\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                return -1;
-            }
+            });
         }
 
         /// <summary>
@@ -226,43 +207,13 @@ namespace _FENRIREL
         /// </summary>
         private short GetDoubleOutSwitchStatus()
         {
-            int Step = 1;
-            try
+            return ReadStatus("c", "GetDoubleOutSwitchStatus", "查询出口自动转换状态", "query the exit automatic switching state", StrLines =>
             {
-                string[] StrLines = QueryLines("c");
-                if (StrLines == null)
-                {
-                    return -1;
-                }
-                Step++;
                 ShrDoubleOutSwitchStatus = Convert.ToInt16(StrLines[0]);
-                BlnNotUse = true;
                 ChkDoubleOutSwitchStatus.Checked = Convert.ToBoolean(ShrDoubleOutSwitchStatus);
-                BlnNotUse = false;
                 NumDoubleOutSwitchWaveLen.Enabled = ChkDoubleOutSwitchStatus.Checked;
                 BtnDoubleOutSwitchWaveLenSet.Enabled = ChkDoubleOutSwitchStatus.Checked;
-                return 1;
-            }
-            catch (Exception)
-            {
-                BlnBusy = false;
-                BlnNotUse = false;
-                if (Step == 1)
-                {
-                    if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetDoubleOutSwitchStatus中“查询出口自动转换状态”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    else
-                        MessageBox.Show("An error occurred in the function GetDoubleOutSwitchStatus, \"query the exit automatic switching state\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                else
-                {
-                    if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetDoubleOutSwitchStatus中“参数赋值”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    else
-                        MessageBox.Show("An error occurred in the function GetDoubleOutSwitchStatus, \"parameter assignment\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                return -1;
-            }
+            });
         }
 
         /// <summary>
@@ -270,38 +221,11 @@ namespace _FENRIREL
         /// </summary>
         private short GetDoubleOutCurrStep()
         {
-            int Step = 1;
-            try
+            return ReadStatus("m", "GetDoubleOutCurrStep", "查询双出口当前位置", "query the double exit current position", StrLines =>
             {
-                string[] StrLines = QueryLines("m");
-                if (StrLines == null)
-                {
-                    return -1;
-                }
-                Step++;
                 LngDoubleOutCurrStep = Convert.ToInt64(StrLines[0]);
                 TxtDoubleOutCurrStep.Text = LngDoubleOutCurrStep.ToString();
-                return 1;
-            }
-            catch (Exception)
-            {
-                BlnBusy = false;
-                if (Step == 1)
-                {
-                    if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetDoubleOutCurrStep中“查询双出口当前位置”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    else
-                        MessageBox.Show("An error occurred in the function GetDoubleOutCurrStep, \"query the double exit current position\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                else
-                {
-                    if (ShrLanguage == 0)
-                        MessageBox.Show("函数GetDoubleOutCurrStep中“参数赋值”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    else
-                        MessageBox.Show("An error occurred in the function GetDoubleOutCurrStep, \"parameter assignment\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                return -1;
-            }
+            });
         }
 
         /// <summary>
