@@ -19,89 +19,37 @@ namespace _FENRIREL
 
         #region 读取参数
         /// <summary>
-        /// 联络上光谱仪后读取全部参数：系统参数、各光栅参数、光栅定位参数、滤光片参数、速度、当前光栅和波长，电动双出口的参数
+        /// 联络上光谱仪后读取全部参数：系统参数、各光栅参数、光栅定位参数、滤光片参数、速度、当前光栅和波长，电动双出口的参数。
+        /// 每个读取函数自己提示它的错误；其余异常交给ConnectPort，按连接失败处理
         /// </summary>
         private short ReadParam()
         {
-            int Step = 1;
-            try
+            GetSpecFixParam();
+            for (short i = 0; i < 3; i++)
             {
-                GetSpecFixParam();
-                Step++;
-                for (short i = 0; i < 3; i++)
+                if (i < ShrGratingCount)
                 {
-                    if (i < ShrGratingCount)
-                    {
-                        GetSpecGratingFixParam(i);
-                    }
-                    else
-                    {
-                        BlnGratingExist[i] = false;
-                    }
+                    GetSpecGratingFixParam(i);
                 }
-                Step++;
-                GetGratingSwitchParam();
-                Step++;
-                GetFilterFixParam();
-                GetFilterUseParam();
-                Step++;
-                GetGratingCurrentSpeed();
-                GetGratingCurrentGrating();
-                GetGratingCurrentWaveLen();
-                Step++;
-                if (ShrDoubleOutType == 1)
+                else
                 {
-                    GetDoubleOutStatus();
-                    GetDoubleOutSwitchStatus();
-                    GetDoubleOutCurrStep();
-                    GetDoubleOutPara();
+                    BlnGratingExist[i] = false;
                 }
-                return 1;
             }
-            catch (Exception)
+            GetGratingSwitchParam();
+            GetFilterFixParam();
+            GetFilterUseParam();
+            GetGratingCurrentSpeed();
+            GetGratingCurrentGrating();
+            GetGratingCurrentWaveLen();
+            if (ShrDoubleOutType == 1)
             {
-                BlnBusy = false;
-                switch (Step)
-                {
-                    case 1:
-                        if (ShrLanguage == 0)
-                            MessageBox.Show("函数ReadParam中“读取系统参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        else
-                            MessageBox.Show("An error occurred in the function ReadParam, \"read the system parameters\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        break;
-                    case 2:
-                        if (ShrLanguage == 0)
-                            MessageBox.Show("函数ReadParam中“读取光栅参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        else
-                            MessageBox.Show("An error occurred in the function ReadParam, \"read the grating parameters\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        break;
-                    case 3:
-                        if (ShrLanguage == 0)
-                            MessageBox.Show("函数ReadParam中“读取光栅定位参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        else
-                            MessageBox.Show("An error occurred in the function ReadParam, \"read the grating positioning parameters\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        break;
-                    case 4:
-                        if (ShrLanguage == 0)
-                            MessageBox.Show("函数ReadParam中“读取滤光片参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        else
-                            MessageBox.Show("An error occurred in the function ReadParam, \"read the filter parameters\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        break;
-                    case 5:
-                        if (ShrLanguage == 0)
-                            MessageBox.Show("函数ReadParam中“读取当前速度、光栅和波长”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        else
-                            MessageBox.Show("An error occurred in the function ReadParam, \"read the current speed, grating and wavelength\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        break;
-                    case 6:
-                        if (ShrLanguage == 0)
-                            MessageBox.Show("函数ReadParam中“读取双出口参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        else
-                            MessageBox.Show("An error occurred in the function ReadParam, \"read the double exit parameters\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        break;
-                }
-                return -1;
+                GetDoubleOutStatus();
+                GetDoubleOutSwitchStatus();
+                GetDoubleOutCurrStep();
+                GetDoubleOutPara();
             }
+            return 1;
         }
         #endregion
 
