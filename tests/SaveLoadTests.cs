@@ -62,8 +62,7 @@ namespace ISWU.Tests
             Assert.False(h.Iswu.frmWaitShow);
         }
 
-        [Fact]
-        public void SaveAndLoadAllParameters()
+        private static void RoundTrip(Func<_FENRIREL.ISWU, string, short> save, Func<_FENRIREL.ISWU, string, short> load, bool newFormat)
         {
             Host.Run(h =>
             {
@@ -71,33 +70,26 @@ namespace ISWU.Tests
                 h.Connect();
                 ChangeEverything(h);
                 h.Prompts.Clear();
-                Assert.Equal(1, h.Iswu.SaveAllParameter(file));
+                Assert.Equal(1, save(h.Iswu, file));
                 Assert.Equal(new[] { "System file saved!" }, h.Prompts);
                 FactoryBack(h);
-                Assert.Equal(1, h.Iswu.LoadAllParameter(file));
+                Assert.Equal(1, load(h.Iswu, file));
                 Assert.Equal(new[] { "System parameter import completed!" }, h.Prompts);
-                AssertChanged(h, true);
+                AssertChanged(h, newFormat);
                 File.Delete(file);
             });
         }
 
         [Fact]
+        public void SaveAndLoadAllParameters()
+        {
+            RoundTrip((c, f) => c.SaveAllParameter(f), (c, f) => c.LoadAllParameter(f), true);
+        }
+
+        [Fact]
         public void SaveAndLoadAllParametersInTheOldFormat()
         {
-            Host.Run(h =>
-            {
-                string file = Path.GetTempFileName();
-                h.Connect();
-                ChangeEverything(h);
-                h.Prompts.Clear();
-                Assert.Equal(1, h.Iswu.SaveOldAllParameter(file));
-                Assert.Equal(new[] { "System file saved!" }, h.Prompts);
-                FactoryBack(h);
-                Assert.Equal(1, h.Iswu.LoadOldAllParameter(file));
-                Assert.Equal(new[] { "System parameter import completed!" }, h.Prompts);
-                AssertChanged(h, false);
-                File.Delete(file);
-            });
+            RoundTrip((c, f) => c.SaveOldAllParameter(f), (c, f) => c.LoadOldAllParameter(f), false);
         }
 
         [Fact]
