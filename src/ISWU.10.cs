@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using System.IO.Ports;
 
 namespace _FENRIREL
 {
@@ -843,10 +844,17 @@ namespace _FENRIREL
         protected override void Dispose(bool disposing)
         {
             // Only managed components are released, and only when called from Dispose rather than
-            // from a finalizer.
+            // from a finalizer. A control that connected closes the shared port here, on its own
+            // thread; every control takes its handler off the port, which outlives it.
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (BlnConnectStatus)
+                    ClosePort();//关闭端口
+                ISWPort.DataReceived -= new SerialDataReceivedEventHandler(ISWPort_DataReceived);
             }
             base.Dispose(disposing);
         }

@@ -30,11 +30,11 @@ namespace _FENRIREL
                     return -1;
 
                 //计算不能超出SinMaxAngle(所在光栅系数*0.848048096156426)                
-                if (dWaveLen > DblEmendation[sGrating - 1] * SinMaxAngle)
+                if (Math.Abs(dWaveLen) > DblEmendation[sGrating - 1] * SinMaxAngle)
                 {
-                    // Clamping the wavelength to the coefficient times SinMaxAngle keeps the
-                    // square root argument below positive, so the arctangent never sees a zero or
-                    // NaN denominator.
+                    // Clamping the wavelength to plus or minus the coefficient times SinMaxAngle
+                    // keeps the square root argument positive, so the arctangent never sees a
+                    // zero or NaN denominator.
                     if (dWaveLen > DblEmendation[sGrating - 1] * SinMaxAngle)
                         dWaveLen = DblEmendation[sGrating - 1] * SinMaxAngle;
                     if (dWaveLen < -DblEmendation[sGrating - 1] * SinMaxAngle)
@@ -184,11 +184,15 @@ namespace _FENRIREL
                     return -1;
 
                 // RunningLimit is switched off for the duration of the move and switched back on
-                // at line 194 once all refreshes have completed.
+                // once all refreshes have completed, or in the catch block.
                 RunningLimit(false);
 
                 //▲计算波长所对应的脉冲数
-                WaveLenToStep(ShrCurrGrating, dWaveLen, ref lStep);
+                if (WaveLenToStep(ShrCurrGrating, dWaveLen, ref lStep) == -1)
+                {
+                    RunningLimit(true);
+                    return -1;
+                }
 
                 //▲运动到指定位置
                 NextOpr = NextOpr + 1;
@@ -233,9 +237,10 @@ namespace _FENRIREL
             }
             catch (Exception ex)
             {
-                // The catch clears BlnBusy so a failure does not leave every later command refused
-                // as busy.
+                // The catch clears BlnBusy and unlocks the controls, so a failure does not leave
+                // every later command refused as busy.
                 this.BlnBusy = false;
+                RunningLimit(true);
 
                 if (NextOpr == 1)
                 {
@@ -342,6 +347,8 @@ namespace _FENRIREL
             catch (Exception)
             {
                 this.BlnBusy = false;
+                this.BlnCanntStopRun = false;
+                RunningLimit(true);
 
                 if (NextOpr == 1)
                 {
@@ -595,6 +602,9 @@ namespace _FENRIREL
             catch (Exception)
             {
                 this.BlnBusy = false;
+                if (frmWaitShow)
+                    frmWait.Close();
+                RunningLimit(true);
 
                 if (NextOpr == 1)
                 {
@@ -650,12 +660,11 @@ namespace _FENRIREL
             //光栅参数
             for (i = 0; i < ShrGratingCount; i++)
             {
-                // Gratings that exist follow the flag. Absent ones get the opposite value, so
-                // their groups switch the other way when editing is locked or unlocked.
+                // Gratings that exist follow the flag. Absent ones stay disabled.
                 if (BlnGratingExist[i] == true)
                     GrpGratingParam[i].Enabled = iEnabled;
                 else
-                    GrpGratingParam[i].Enabled = !iEnabled;
+                    GrpGratingParam[i].Enabled = false;
             }
             BtnGratingParaOk.Enabled = iEnabled;
 
@@ -797,7 +806,8 @@ namespace _FENRIREL
                     {
                         // The same wavelength is converted separately for each grating, since each
                         // has its own coefficient and zero step.
-                        WaveLenToStep(i, dWaveLen, ref lStep);
+                        if (WaveLenToStep(i, dWaveLen, ref lStep) == -1)
+                            throw new Exception();
                         s = s + lStep + "\r";
                         this.StrReceiver = "";
                         SendCommand(s);

@@ -306,7 +306,7 @@ namespace _FENRIREL
         public short SaveAllParameter(string sFilePath)
         {
             int i, j;
-            StreamWriter sw;
+            StreamWriter sw = null;
             string[] str;
             short shrReturn;
 
@@ -409,7 +409,6 @@ namespace _FENRIREL
                 str[j] = "Electric double outlet Switch State:" + ShrDoubleOutSwitchStatus.ToString();
                 j++;
                 str[j] = "Speed:" + ShrCurrSpeed.ToString();
-                // The file is closed only on success; if a write fails the writer is left open.
                 foreach (string s in str)
                 {
                     sw.WriteLine(s);
@@ -424,6 +423,8 @@ namespace _FENRIREL
             }
             catch (Exception e)
             {
+                if (sw != null)
+                    sw.Close();
                 //存储文件报错：
                 if (ShrLanguage == 0)
                     MessageBox.Show("存储文件报错：" + e.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -448,6 +449,7 @@ namespace _FENRIREL
             short i;
             long[] lngGratingStep = new long[3];//光栅波长换算为光栅步数
             long lngStartStep = 0;              //开始工作波长换算为步数
+            System.IO.StreamWriter sw = null;
 
             try
             {
@@ -481,7 +483,7 @@ namespace _FENRIREL
                 }
                 #endregion
                 System.IO.FileInfo file = new System.IO.FileInfo(sFilePath);
-                System.IO.StreamWriter sw = file.CreateText();
+                sw = file.CreateText();
                 // This older format writes tab-separated rows with no labels, and stores grating
                 // positions as steps, not wavelengths. The serial number must be numeric or
                 // Convert.ToInt32 throws.
@@ -515,6 +517,8 @@ namespace _FENRIREL
             }
             catch (Exception e)
             {
+                if (sw != null)
+                    sw.Close();
                 //存储文件报错：
                 if (ShrLanguage == 0)
                     MessageBox.Show("存储文件报错：" + e.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -538,7 +542,7 @@ namespace _FENRIREL
             short i;
             string strTempType;
 
-            StreamReader inMyStream;
+            StreamReader inMyStream = null;
 
             #region 定义读取的系统参数量
             short shrDoubleOutType;            //单双出口选择，0-单出口；1-双出口
@@ -735,9 +739,12 @@ namespace _FENRIREL
                 // current parameters.
                 if (shrFilterStatus != 2)
                 {
-                    SetFilterFixParam(shrFilterCount, lngFilterTotalStep, intFilterZeroStep, lngFilterStep);
-                    SetFilterWorkParam(shrFilterUseCount, dblFilterStart);
-                    SetFilterStatus(shrFilterStatus);
+                    // A failed step has shown its own message; the import stops there.
+                    if (SetFilterFixParam(shrFilterCount, lngFilterTotalStep, intFilterZeroStep, lngFilterStep) == -1 || SetFilterWorkParam(shrFilterUseCount, dblFilterStart) == -1 || SetFilterStatus(shrFilterStatus) == -1)
+                    {
+                        frmWait.Close();
+                        return -1;
+                    }
                 }
                 SetDoubleOut1OutStartStep(lng1Step);
                 SetDoubleOutCurrentOut(shrDoubleOutCurrOut);
@@ -756,8 +763,10 @@ namespace _FENRIREL
             catch (Exception e)
             {
                 // The busy flag is cleared here so a failure part-way through the import does not
-                // block later calls.
+                // block later calls, and the file is closed so it is not left locked.
                 BlnBusy = false;
+                if (inMyStream != null)
+                    inMyStream.Close();
                 //光谱仪系统参数导入报错：
                 if (ShrLanguage == 0)
                     MessageBox.Show("系统参数导入报错：" + e.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

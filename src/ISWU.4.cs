@@ -218,9 +218,12 @@ namespace _FENRIREL
 							shrIntIndex3++;
 						}
 					}
-					SetFilterFixParam(shrFilterCount, lngDoubleOutExitStep, intEmendationStep, lngFilterFixParamStep);
-					SetFilterWorkParam(shrIntIndex2, dblFilterWorkParamWaveLen);
-					SetFilterStatus(shrFilterStatusTemp);
+					// A failed step has shown its own message; the import stops there.
+					if (SetFilterFixParam(shrFilterCount, lngDoubleOutExitStep, intEmendationStep, lngFilterFixParamStep) == -1 || SetFilterWorkParam(shrIntIndex2, dblFilterWorkParamWaveLen) == -1 || SetFilterStatus(shrFilterStatusTemp) == -1)
+					{
+						frmWait.Close();
+						return -1;
+					}
 				}
 				strsTemp = strsSplit[6].Split('\t');
 				// Row 6 applies only when its second field is not a bare "\n", that is, when the
@@ -229,8 +232,11 @@ namespace _FENRIREL
 				{
 					dblDoubleOutMaxWaveLen = Convert.ToDouble(strsTemp[1]);
 					lng1OutStartStepTemp = Convert.ToInt64(strsTemp[0]);
-					SetDoubleOutSwitchWaveLen(dblDoubleOutMaxWaveLen);
-					SetDoubleOut1OutStartStep(lng1OutStartStepTemp);
+					if (SetDoubleOutSwitchWaveLen(dblDoubleOutMaxWaveLen) == -1 || SetDoubleOut1OutStartStep(lng1OutStartStepTemp) == -1)
+					{
+						frmWait.Close();
+						return -1;
+					}
 				}
 				frmWait.Close();
 				if (ShrLanguage == 0)
@@ -496,7 +502,7 @@ namespace _FENRIREL
 		/// <summary>
 		/// Sends a wavelength correction for one grating, scaled from the reading at fCurrWavelen
 		/// to the true fCaliWavelen. An fCaliWavelen of 0 makes the division infinite, and Convert
-		/// then throws into the catch block.
+		/// then throws into the catch block before anything is sent.
 		/// </summary>
 		public short SetSpecEmendation(short sGrating, float fCurrWavelen, float fCaliWavelen)
 		{
@@ -540,15 +546,6 @@ namespace _FENRIREL
 					}
 					return -1;
 				}
-				ShrReadType = 1;
-				StrReceiver = "";
-				BlnBusy = true;
-				SendCommand("S\r");
-				ISWDelay();
-				intStep++;
-				StrReceiver = "";
-				SendCommand("C0" + sGrating + "\r");
-				ISWDelay();
 				if (IntReticleCount[sGrating - 1] >= 150)
 				{
 					// For example, a current wavelength of 500, a true value of 501 and an
@@ -560,6 +557,15 @@ namespace _FENRIREL
 				{
 					lngWaveLenEmendationStep = Convert.ToInt64(100f * fCurrWavelen * DblEmendation[sGrating - 1] / fCaliWavelen);
 				}
+				ShrReadType = 1;
+				StrReceiver = "";
+				BlnBusy = true;
+				SendCommand("S\r");
+				ISWDelay();
+				intStep++;
+				StrReceiver = "";
+				SendCommand("C0" + sGrating + "\r");
+				ISWDelay();
 				intStep++;
 				StrReceiver = "";
 				SendCommand(lngWaveLenEmendationStep + "\r");
@@ -838,7 +844,10 @@ namespace _FENRIREL
 				{
 					if (ShrReadType == 2)
 					{
-						StrReceiverBigData = StrReceiverBigData + strPortReceiver;
+						lock (ObjReceiverBigDataLock)
+						{
+							StrReceiverBigData = StrReceiverBigData + strPortReceiver;
+						}
 					}
 					else
 					{
@@ -938,7 +947,12 @@ namespace _FENRIREL
 									strAscii = 64 - strAscii;
 								}
 								LngCurrStep += strAscii;
-								StrReceiverBigData = StrReceiverBigData.Substring(1);
+								// The port thread appends while this loop trims, so each trim
+								// takes the lock the append takes.
+								lock (ObjReceiverBigDataLock)
+								{
+									StrReceiverBigData = StrReceiverBigData.Substring(1);
+								}
 								// A negative position is wrapped to 2*total+step. A position above
 								// the total is reduced by the total.
 								if (LngCurrStep < 0)
@@ -963,9 +977,12 @@ namespace _FENRIREL
 									StrReceiverBigData = "";
 									break;
 								}
-								if (StrReceiverBigData.Length >= 1)
+								lock (ObjReceiverBigDataLock)
 								{
-									StrReceiverBigData = StrReceiverBigData.Substring(1);
+									if (StrReceiverBigData.Length >= 1)
+									{
+										StrReceiverBigData = StrReceiverBigData.Substring(1);
+									}
 								}
 							}
 							lastReceiverTime = Environment.TickCount;

@@ -480,9 +480,11 @@ namespace _FENRIREL
 					else
 					{
 						// The step size is subtracted from the last known wavelength, so with
-						// 500.00 shown and a step of 2.5 the target is 497.5.
+						// 500.00 shown and a step of 2.5 the target is 497.5. The lower limit is
+						// the one BtnFreeDecrease runs to: 0, or -(Emendation*SinMaxAngle) when
+						// calibrating.
 						double num2 = this.DblCurrWaveLen - Conversion.Val(this.NumAddOrSubValue.Value);
-						if (num2 > this.DblEmendation[(int)(this.ShrCurrGrating - 1)] * SinMaxAngle - 100.0)
+						if (num2 > this.DblEmendation[(int)(this.ShrCurrGrating - 1)] * SinMaxAngle - 100.0 || num2 < (this.BlnCalibration ? -(this.DblEmendation[(int)(this.ShrCurrGrating - 1)] * SinMaxAngle) : 0.0))
 						{
 							if (this.ShrLanguage == 0)
 							{

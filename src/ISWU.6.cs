@@ -63,6 +63,13 @@ namespace _FENRIREL
 				RunningLimit(false);
 				SetDoubleOutSwitchStatus(Convert.ToInt16(ChkDoubleOutSwitchStatus.Checked));
 				RunningLimit(true);
+				// The box and its entry go back to the status the instrument took, which is
+				// unchanged when the command failed.
+				BlnNotUse = true;
+				ChkDoubleOutSwitchStatus.Checked = Convert.ToBoolean(ShrDoubleOutSwitchStatus);
+				BlnNotUse = false;
+				NumDoubleOutSwitchWaveLen.Enabled = ChkDoubleOutSwitchStatus.Checked;
+				BtnDoubleOutSwitchWaveLenSet.Enabled = ChkDoubleOutSwitchStatus.Checked;
 			}
 			catch (Exception ex)
 			{
@@ -83,6 +90,7 @@ namespace _FENRIREL
 						}
 						break;
 					case 2:
+						RunningLimit(true);
 						//@27,2016.06.20
 						if (ShrLanguage == 0)
 						{
@@ -105,6 +113,11 @@ namespace _FENRIREL
 		{
 			try
 			{
+				//@33,2016.07.21
+				if (BlnNotUse == true)
+				{
+					return;
+				}
 				if (!BlnConnectStatus)
 				{
 					//@27,2016.06.20
@@ -129,11 +142,10 @@ namespace _FENRIREL
 					{
 						MessageBox.Show("The spectrometer is busy, please wait!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
-					return;
-				}
-				//@33,2016.07.21
-				if (BlnNotUse == true)
-				{
+					// No command was sent, so the box goes back to the stored status.
+					BlnNotUse = true;
+					ChkFilterStatus.Checked = Convert.ToBoolean(ShrFilterStatus);
+					BlnNotUse = false;
 					return;
 				}
 				SetFilterStatus(Convert.ToInt16(ChkFilterStatus.Checked));
@@ -469,6 +481,11 @@ namespace _FENRIREL
 			catch (Exception ex)
 			{
 				BlnBusy = false;
+				// From stage 2 on the controls may be locked by RunningLimit(false).
+				if (shrFlag > 1)
+				{
+					RunningLimit(true);
+				}
 				switch (shrFlag)
 				{
 					case 1:
@@ -587,7 +604,7 @@ namespace _FENRIREL
 			//开机定位参数设置
 			GrpSpecParam2.Enabled = iEnabled;
 			//设置按键
-			BtnGratingParaOk.Enabled = iEnabled;
+			BtnGratingParaOk.Enabled = iEnabled && BlnCalibration;
 
 			//滤光片处理
 			if (ShrFilterStatus == 2)

@@ -335,6 +335,7 @@ namespace _FENRIREL
 					}
 					case 2:
 					{
+						RunningLimit(true);
 						if (ShrLanguage == 0)
 						{
 							MessageBox.Show("函数BtnFilterOk_Click中“设置滤光片参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -821,9 +821,13 @@ namespace _FENRIREL
                 BlnBusy = false;
 
                 // An empty reply means nothing arrived within the 1500 ms wait. In that case the
-                // method returns here without sending E and without changing any field.
+                // method sends E and returns without changing any field.
                 if (StrReceiver == "")
+                {
+                    SendCommand("E\r");
+                    ISWDelay(1500);
                     return -1;
+                }
 
                 short i;
 

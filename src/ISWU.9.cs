@@ -47,6 +47,8 @@ namespace _FENRIREL
                 BlnBusy = false;
                 if (StrReceiver == "")
                 {
+                    SendCommand("E" + (char)13);
+                    ISWDelay(1500);
                     return -1;
                 }
 
@@ -217,6 +219,7 @@ namespace _FENRIREL
                     }
                     return -1;
                 }
+                BlnBusy = true;
                 StrReceiver = "";
                 // "Q" opens the query session before the grating request, as in the other queries.
                 SendCommand("Q" + (char)13);
@@ -395,9 +398,6 @@ namespace _FENRIREL
                     StrReceiver = "";
                     SendCommand("E01" + (char)13);
                     ISWDelay(1500);
-
-                    BlnBusy = false;
-
                 }
 
                 // Step is set to 5 on both paths, so a failure from here on is reported as the
@@ -409,6 +409,8 @@ namespace _FENRIREL
 
                 if (StrReceiver == "")
                 {
+                    SendCommand("E" + (char)13);
+                    ISWDelay(1500);
                     BlnBusy = false;
                     return -1;
                 }
@@ -653,6 +655,8 @@ namespace _FENRIREL
                 BlnBusy = false;
                 if (StrReceiver == "")
                 {
+                    SendCommand("E" + (char)13);
+                    ISWDelay(1500);
                     return -1;
                 }
 

@@ -196,19 +196,24 @@ namespace _FENRIREL
                         {
                             if (ShrCount < Convert.ToInt16(CboGratingCount.Text))
                             {
-                                SetSpecGratingFixParam(ShrCount, ArrayZeroStepLong[ShrCount], ArrayEmendationLong[ShrCount], ArrayReticleCountInteger[ShrCount], ArrayBlazeWaveLenInteger[ShrCount]);
+                                // A failed grating has shown its own message; nothing more is sent.
+                                if (SetSpecGratingFixParam(ShrCount, ArrayZeroStepLong[ShrCount], ArrayEmendationLong[ShrCount], ArrayReticleCountInteger[ShrCount], ArrayBlazeWaveLenInteger[ShrCount]) == -1)
+                                {
+                                    RunningLimit(true);
+                                    return;
+                                }
                             }
                         }
                         RunningLimit(true);
                         Step = 3;
                         ClosePort();
                         ConnectPort(ShrPort);
+                        if (ShrLanguage == 0)
+                            MessageBox.Show("光栅参数设置成功！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        else
+                            MessageBox.Show("Grating parameters set successfully!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
-                if (ShrLanguage == 0)
-                    MessageBox.Show("光栅参数设置成功！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                else
-                    MessageBox.Show("Grating parameters set successfully!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -226,6 +231,12 @@ namespace _FENRIREL
                             MessageBox.Show("函数BtnGratingParaOk_Click中“设置光栅切换参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         else
                             MessageBox.Show("An error occurred in the function BtnGratingParaOk_Click, \"set the grating switch parameter\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        break;
+                    case 3:
+                        if (ShrLanguage == 0)
+                            MessageBox.Show("函数BtnGratingParaOk_Click中“重新连接光谱仪”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        else
+                            MessageBox.Show("An error occurred in the function BtnGratingParaOk_Click, \"reconnect the spectrometer\"!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         break;
                 }
             }

@@ -27,6 +27,7 @@ namespace _FENRIREL
         private static SerialPort ISWPort;
         private string StrReceiver;//接收到的字符串中的一条正常信息
         private string StrReceiverBigData;//接收到的字符串中的一条大数据信息
+        private readonly object ObjReceiverBigDataLock = new object();//StrReceiverBigData由串口线程追加、界面线程截取
         private bool BlnConnectStatus;//连接状态，true表示已连接，false表示未连接
         private short ShrPort;//通信端口
         
@@ -333,21 +334,13 @@ namespace _FENRIREL
             GrpGratingParam[2] = GrpGratingParam2;
 
             //其他初始化
-            ISWPort = new SerialPort();//实例化通信端口
+            if (ISWPort == null)
+                ISWPort = new SerialPort();//实例化通信端口
 
             // The index is into the designer's item list for the filter count and total steps.
             // These defaults assume that list order.
             CboFilterCount.SelectedIndex = 5;//默认一个滤光片盘能装2-6个滤光片
             CboFilterTotalStep.SelectedIndex = 0;//默认滤光片总步数13872
-        }
-
-        /// <summary>
-        /// The finalizer runs on the finalizer thread. ClosePort may show a MessageBox there if the
-        /// device is still marked busy.
-        /// </summary>
-        ~ISWU()//析构函数
-        {
-            ClosePort();//关闭端口
         }
 
         //侦听消息
@@ -399,9 +392,9 @@ namespace _FENRIREL
             ISWPort.ReadBufferSize = 2048;
             ISWPort.WriteBufferSize = 1024;
             ISWPort.RtsEnable = false;
-            // This adds the handler again on every call, and nothing here removes it. Reconnecting
-            // on the static port therefore stacks one more handler each time, so each received
-            // chunk runs ISWPort_DataReceived once per connect.
+            // The handler is removed before it is added, so reconnecting on the static port keeps
+            // one handler for this control and each received chunk is read once.
+            ISWPort.DataReceived -= new SerialDataReceivedEventHandler(ISWPort_DataReceived);
             ISWPort.DataReceived += new SerialDataReceivedEventHandler(ISWPort_DataReceived);
             try
             {

@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Threading;
 using Xunit;
 
 namespace ISWU.Tests
@@ -51,6 +53,29 @@ namespace ISWU.Tests
                 h.Iswu.ClosePort();
                 Assert.False(h.Iswu.ConnectStatus);
                 Assert.Equal(Color.FromArgb(255, 0, 0), h.Light());
+                Assert.Empty(h.Prompts);
+            });
+        }
+
+        private static void MakeAndDropAnotherControl()
+        {
+            new _FENRIREL.ISWU();
+        }
+
+        [Fact]
+        public void AnotherControlMadeAndCollectedLeavesTheConnectionAlone()
+        {
+            Host.Run(h =>
+            {
+                h.Connect();
+                // Made on a thread of its own, so nothing on this thread's stack keeps it alive.
+                Thread other = new Thread(MakeAndDropAnotherControl);
+                other.Start();
+                other.Join();
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Assert.Equal(1, h.Iswu.RunToWaveLen(300));
+                Assert.Equal(300, h.Iswu.CurrentWaveLen, 1);
                 Assert.Empty(h.Prompts);
             });
         }

@@ -42,7 +42,9 @@ namespace ISWU.Tests
                 h.Connect();
                 h.Get<NumericUpDown>("NumRunToValue").Value = 1500m;
                 h.Press("BtnRun");
-                Assert.True(h.Prompted("not in the wavelength range covered by no.1 grating"));
+                h.Get<NumericUpDown>("NumAddOrSubValue").Value = 10m;
+                h.Press("BtnFixSub");
+                Assert.Equal(2, h.Prompts.FindAll(p => p.Contains("not in the wavelength range covered by no.1 grating")).Count);
                 Assert.Equal(0, h.Iswu.CurrentWaveLen);
             });
         }

@@ -18,6 +18,8 @@ namespace ISWU.Tests
             Host.Run(h =>
             {
                 h.Connect();
+                Assert.Equal(1, h.Iswu.RunToWaveLen(100));
+                Assert.False(h.Get<Button>("BtnGratingParaOk").Enabled);
                 string[] groups = { "GrpSpecParam0", "GrpGratingParam1", "GrpFilterPosiPara", "GrpDoubleOutPara1", "GrpDoubleOutPara2" };
                 foreach (string g in groups) Assert.False(h.Get<GroupBox>(g).Enabled, g);
                 h.Iswu.Calibration = true;
@@ -93,12 +95,18 @@ namespace ISWU.Tests
                 h.Iswu.Calibration = true;
                 h.Get<ComboBox>("CboTotalStep").Text = "1000000";
                 h.Press("BtnSpecParamOk");
+                h.Get<ComboBox>("CboTotalStep").Text = "1152000";
+                h.Get<ComboBox>("CboSpecType").Text = "ab";
+                h.Press("BtnSpecParamOk");
                 Assert.Equal(new[] {
                     "No. 2 grating switching wavelength is empty or non-numeric!",
                     "Boot positioning wavelength is not in the wavelength range covered by no.1 grating!",
                     "Resetting the system parameters will result in the loss of the original parameters of the spectrometer. Are you sure to modify it?",
-                    "Total steps can only be between 1152000 and 2304000!" }, h.Prompts);
+                    "Total steps can only be between 1152000 and 2304000!",
+                    "Resetting the system parameters will result in the loss of the original parameters of the spectrometer. Are you sure to modify it?",
+                    "An error occurred in the function BtnSpecOk_Click, \"set the basic parameters of the instrument\"!" }, h.Prompts);
                 Assert.Equal(1152000, h.Iswu.GratingTotalStep);
+                Assert.True(h.Get<Button>("BtnRun").Enabled);
             });
         }
 
@@ -131,16 +139,23 @@ namespace ISWU.Tests
         }
 
         [Fact]
-        public void AZeroStepWithADecimalPointIsRefused()
+        public void GratingTabRefusals()
         {
             Host.Run(h =>
             {
                 h.Connect();
                 h.Iswu.Calibration = true;
-                h.Show<ComboBox>("CboZeroStep2").Text = "384000.5";
+                h.Show<ComboBox>("CboZeroStep1").Text = "1200";
+                h.Answer = DialogResult.No;
                 h.Press("BtnGratingParaOk");
-                Assert.Contains("The zero position of grating no.2 cannot contain a decimal point!", h.Prompts);
+                h.Answer = DialogResult.Yes;
+                h.Get<ComboBox>("CboZeroStep2").Text = "384000.5";
+                h.Press("BtnGratingParaOk");
+                string question = "Resetting the grating  parameters will result in the loss of the original parameters of the spectrometer. Are you sure to modify it?";
+                Assert.Equal(new[] { question, question, "The zero position of grating no.2 cannot contain a decimal point!" }, h.Prompts);
                 long zero = 0;
+                h.Iswu.GetGratingZeroStep(1, ref zero);
+                Assert.Equal(0, zero);
                 h.Iswu.GetGratingZeroStep(2, ref zero);
                 Assert.Equal(384000, zero);
             });
@@ -186,6 +201,11 @@ namespace ISWU.Tests
             Host.Run(h =>
             {
                 h.Connect();
+                h.Iswu.CurrentSpeed = 1;
+                h.At(300, () => h.Show<CheckBox>("ChkFilterStatus").Checked = false);
+                Assert.Equal(1, h.Iswu.RunToWaveLen(1000));
+                Assert.True(h.Get<CheckBox>("ChkFilterStatus").Checked);
+                Assert.Equal(1, h.Iswu.FilterStatus);
                 h.Iswu.Calibration = true;
                 h.Show<ComboBox>("CboFilterUseCount").SelectedItem = "2";
                 h.Get<TextBox>("Txt1FilterWorkWaveLen").Text = "700";
@@ -194,6 +214,7 @@ namespace ISWU.Tests
                 h.Get<ComboBox>("CboFilterCount").Text = "9";
                 h.Press("BtnFilterOk");
                 Assert.Equal(new[] {
+                    "The spectrometer is busy, please wait!",
                     "The starting wavelength of each filter must be from small to large!",
                     "The number of available filters can only be an integer between 1 and 8!" }, h.Prompts);
                 Assert.Equal(0, h.Iswu.FilterUseCount);
