@@ -572,7 +572,7 @@ namespace _FENRIREL
 					}
 					this.NumRunToValue.Focus();
 				}
-				else if (Conversion.Val(this.NumRunToValue.Value) > this.DblMaxEffiWaveLen[(int)(this.ShrCurrGrating - 1)])
+				else if (Conversion.Val(this.NumRunToValue.Value) > this.DblMaxEffiWaveLen[(int)(this.ShrCurrGrating - 1)] || Conversion.Val(this.NumRunToValue.Value) < (this.BlnCalibration ? -(this.DblEmendation[(int)(this.ShrCurrGrating - 1)] * SinMaxAngle) : 0.0))
 				{
 					if (this.ShrLanguage == 0)
 					{

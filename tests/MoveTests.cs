@@ -42,9 +42,11 @@ namespace ISWU.Tests
                 h.Connect();
                 h.Get<NumericUpDown>("NumRunToValue").Value = 1500m;
                 h.Press("BtnRun");
+                h.Get<NumericUpDown>("NumRunToValue").Value = -100m;
+                h.Press("BtnRun");
                 h.Get<NumericUpDown>("NumAddOrSubValue").Value = 10m;
                 h.Press("BtnFixSub");
-                Assert.Equal(2, h.Prompts.FindAll(p => p.Contains("not in the wavelength range covered by no.1 grating")).Count);
+                Assert.Equal(3, h.Prompts.FindAll(p => p.Contains("not in the wavelength range covered by no.1 grating")).Count);
                 Assert.Equal(0, h.Iswu.CurrentWaveLen);
             });
         }
