@@ -53,21 +53,19 @@ namespace _FENRIREL
 					BlnNotUse = false;
 					return;
 				}
-				// The wavelength entry and its set button follow the checkbox, so they can only be
-				// used while dual-exit switching is on.
-				NumDoubleOutSwitchWaveLen.Enabled = ChkDoubleOutSwitchStatus.Checked;
-				BtnDoubleOutSwitchWaveLenSet.Enabled = ChkDoubleOutSwitchStatus.Checked;
 				shrFlag = shrFlag + 1;
 				//更改运行限制
 				//@5,2016.05.30
 				RunningLimit(false);
 				SetDoubleOutSwitchStatus(Convert.ToInt16(ChkDoubleOutSwitchStatus.Checked));
 				RunningLimit(true);
-				// The box and its entry go back to the status the instrument took, which is
-				// unchanged when the command failed.
+				// The box goes back to the status the instrument took, which is unchanged when the
+				// command failed.
 				BlnNotUse = true;
 				ChkDoubleOutSwitchStatus.Checked = Convert.ToBoolean(ShrDoubleOutSwitchStatus);
 				BlnNotUse = false;
+				// The wavelength entry and its set button follow the checkbox, so they can only be
+				// used while dual-exit switching is on.
 				NumDoubleOutSwitchWaveLen.Enabled = ChkDoubleOutSwitchStatus.Checked;
 				BtnDoubleOutSwitchWaveLenSet.Enabled = ChkDoubleOutSwitchStatus.Checked;
 			}
