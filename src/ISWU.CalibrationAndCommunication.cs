@@ -4,8 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.IO;
 using System.ComponentModel;
-using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 
 namespace _FENRIREL
 {
@@ -19,35 +17,35 @@ namespace _FENRIREL
 		/// </summary>
 		public short LoadOldAllParameter(string sFilePath)
 		{
-			short shrllIndex;
+			short shrIndex;
 			long lngTotalStep;
-			short shrStartGrating;
-			short shrSwitchGrating = 0;
+			short shrStartPosiMode;
+			short shrStartGratingID = 0;
 			short shrGratingCount;
 			short shrFilterCount;
 			short shrFilterStatusTemp;
 			short shrDoubleOutputType;
-			short shrIntIndex;
-			short shrIntIndex2;
-			short shrIntIndex3;
-			string strString;
-			string strSpecNo2;
-			long lngDoubleOutExitStep;
+			short shrFilterIndex;
+			short shrFilterUseCount;
+			short shrWaveLenIndex;
+			string strSpecType;
+			string strSpecNo;
+			long lngFilterTotalStep;
 			long lng1OutStartStepTemp;
-			long lngReticleCountStep;
+			long lngGratingEmendation;
 			// These arrays are sized for three gratings. Rows whose first field is not "\nTrue"
 			// leave their slot at zero.
-			long[] lngIntSwitchStep = new long[3];
-			int[] intReticleCountTemp = new int[3];
-			double[] dblBlazeWaveLen = new double[3];
-			int[] intSlitWidth = new int[3];
-			double dblDoubleOutSwitchaveLenTemp = 0;
-			double dblDoubleOutMaxWaveLen;
-			long lngGratingSwiitchStepTemp;
-			double[] dblCurrentWaveLen = new double[3];
-			int intEmendationStep;
-			long[] lngFilterFixParamStep = new long[8];
-			double[] dblFilterWorkParamWaveLen = new double[8];
+			long[] lngGratingZeroStep = new long[3];
+			int[] intGratingDensity = new int[3];
+			double[] dblGratingEmendation = new double[3];
+			int[] intGratingBlaze = new int[3];
+			double dblStartWaveLen = 0;
+			double dblDoubleOutSwitchWaveLen;
+			long lngStartStep;
+			double[] dblGratingSwitchWaveLen = new double[3];
+			int intFilterZeroStep;
+			long[] lngFilterStartStep = new long[8];
+			double[] dblFilterWorkWaveLen = new double[8];
 			try
 			{
 				if (BlnBusy)
@@ -93,100 +91,100 @@ namespace _FENRIREL
 				// the CRLF. This is why the comparisons below include a leading "\n".
 				strsSplit = strTxt.Split('\r');
 				string[] strsTemp = strsSplit[0].Split('\t');
-				strSpecNo2 = strsTemp[1];
+				strSpecNo = strsTemp[1];
 				shrGratingCount = Convert.ToInt16(strsTemp[2]);
 				lngTotalStep = Convert.ToInt64(strsTemp[3]);
-				strString = "7ISW" + strsTemp[4];
+				strSpecType = "7ISW" + strsTemp[4];
 				shrDoubleOutputType = Convert.ToInt16(strsTemp[5]);
-				shrllIndex = 1;
-				while (shrllIndex < 4)
+				shrIndex = 1;
+				while (shrIndex < 4)
 				{
-					strsTemp = strsSplit[shrllIndex].Split('\t');
+					strsTemp = strsSplit[shrIndex].Split('\t');
 					// The "\nTrue" comparison is ordinal and case-sensitive. "\ntrue" or a row
 					// without the leading newline counts as a missing grating.
-					if (Operators.CompareString(strsTemp[0], "\nTrue", TextCompare: false) == 0)
+					if (strsTemp[0] == "\nTrue")
 					{
-						lngIntSwitchStep[shrllIndex - 1] = Convert.ToInt64(strsTemp[1]);
-						dblBlazeWaveLen[shrllIndex - 1] = Convert.ToDouble(strsTemp[2]);
-						intReticleCountTemp[shrllIndex - 1] = Convert.ToInt32(strsTemp[3]);
-						intSlitWidth[shrllIndex - 1] = Convert.ToInt32(strsTemp[4]);
+						lngGratingZeroStep[shrIndex - 1] = Convert.ToInt64(strsTemp[1]);
+						dblGratingEmendation[shrIndex - 1] = Convert.ToDouble(strsTemp[2]);
+						intGratingDensity[shrIndex - 1] = Convert.ToInt32(strsTemp[3]);
+						intGratingBlaze[shrIndex - 1] = Convert.ToInt32(strsTemp[4]);
 					}
-					shrllIndex++;
+					shrIndex++;
 				}
 				strsTemp = strsSplit[4].Split('\t');
-				shrStartGrating = Convert.ToInt16(strsTemp[0]);
-				lngGratingSwiitchStepTemp = Convert.ToInt64(strsTemp[4]);
+				shrStartPosiMode = Convert.ToInt16(strsTemp[0]);
+				lngStartStep = Convert.ToInt64(strsTemp[4]);
 				// The "7ISW" prefix added above is stripped off again here, so only the raw suffix
 				// from the file is passed on.
-				SetSpecFixParam(strSpecNo2, shrGratingCount, lngTotalStep, strString.Substring(4), shrDoubleOutputType);
+				SetSpecFixParam(strSpecNo, shrGratingCount, lngTotalStep, strSpecType.Substring(4), shrDoubleOutputType);
 				GetSpecType();
 				GetSpecFixParam();
-				shrllIndex = 0;
-				while (shrllIndex < 3)
+				shrIndex = 0;
+				while (shrIndex < 3)
 				{
-					if (shrllIndex < shrGratingCount)
+					if (shrIndex < shrGratingCount)
 					{
-						// The grating parameter is the blaze wavelength scaled by 1000 when the
-						// line count is 150 or more, and by 100 otherwise. For example, a blaze of
-						// 500.0 gives 500000 or 50000. The same rule is used in SetSpecEmendation.
-						if (intReticleCountTemp[shrllIndex] >= 150)
+						// The correction factor is sent scaled by 1000 when the line count is 150
+						// or more, and by 100 otherwise. For example, a factor of 500.0 gives
+						// 500000 or 50000. The same rule is used in SetSpecEmendation.
+						if (intGratingDensity[shrIndex] >= 150)
 						{
-							lngReticleCountStep = Convert.ToInt64(1000.0 * dblBlazeWaveLen[shrllIndex]);
+							lngGratingEmendation = Convert.ToInt64(1000.0 * dblGratingEmendation[shrIndex]);
 						}
 						else
 						{
-							lngReticleCountStep = Convert.ToInt64(100.0 * dblBlazeWaveLen[shrllIndex]);
+							lngGratingEmendation = Convert.ToInt64(100.0 * dblGratingEmendation[shrIndex]);
 						}
-						SetSpecGratingFixParam(shrllIndex, lngIntSwitchStep[shrllIndex], lngReticleCountStep, intReticleCountTemp[shrllIndex], intSlitWidth[shrllIndex]);
+						SetSpecGratingFixParam(shrIndex, lngGratingZeroStep[shrIndex], lngGratingEmendation, intGratingDensity[shrIndex], intGratingBlaze[shrIndex]);
 					}
 					else
 					{
-						BlnGratingExist[shrllIndex] = false;
-						CboZeroStep[shrllIndex].Text = "0";
-						CboReticleCount[shrllIndex].Text = "0";
-						CboEmendation[shrllIndex].Text = "0";
-						CboBlazeWaveLen[shrllIndex].Text = "0";
+						BlnGratingExist[shrIndex] = false;
+						CboZeroStep[shrIndex].Text = "0";
+						CboReticleCount[shrIndex].Text = "0";
+						CboEmendation[shrIndex].Text = "0";
+						CboBlazeWaveLen[shrIndex].Text = "0";
 					}
-					shrllIndex++;
+					shrIndex++;
 				}
 				// strsTemp still holds row 4 here. Fields 1-3 are per-grating steps that are
 				// converted to the switch wavelengths. This must stay after the grating parameters
 				// are set, because the conversion depends on them.
-				StepToWaveLength(1, Convert.ToInt64(strsTemp[1]), ref dblCurrentWaveLen[0]);
-				StepToWaveLength(2, Convert.ToInt64(strsTemp[2]), ref dblCurrentWaveLen[1]);
-				StepToWaveLength(3, Convert.ToInt64(strsTemp[3]), ref dblCurrentWaveLen[2]);
-				CalcGratingID(lngGratingSwiitchStepTemp, ref shrSwitchGrating);
-				// The grating that owns the switch step must be found first, so that the step is
+				StepToWaveLength(1, Convert.ToInt64(strsTemp[1]), ref dblGratingSwitchWaveLen[0]);
+				StepToWaveLength(2, Convert.ToInt64(strsTemp[2]), ref dblGratingSwitchWaveLen[1]);
+				StepToWaveLength(3, Convert.ToInt64(strsTemp[3]), ref dblGratingSwitchWaveLen[2]);
+				CalcGratingID(lngStartStep, ref shrStartGratingID);
+				// The grating that owns the start step must be found first, so that the step is
 				// converted with that grating's parameters.
-				StepToWaveLength(shrSwitchGrating, lngGratingSwiitchStepTemp, ref dblDoubleOutSwitchaveLenTemp);
-				SetGratingSwitchParam(shrStartGrating, dblCurrentWaveLen, shrSwitchGrating, dblDoubleOutSwitchaveLenTemp);
+				StepToWaveLength(shrStartGratingID, lngStartStep, ref dblStartWaveLen);
+				SetGratingSwitchParam(shrStartPosiMode, dblGratingSwitchWaveLen, shrStartGratingID, dblStartWaveLen);
 				CboStartGratingID.Items.Clear();
-				shrllIndex = 0;
-				while (shrllIndex < 3)
+				shrIndex = 0;
+				while (shrIndex < 3)
 				{
-					if (BlnGratingExist[shrllIndex])
+					if (BlnGratingExist[shrIndex])
 					{
-						RadGrating[shrllIndex].Enabled = true;
-						CboStartGratingID.Items.Add((shrllIndex + 1).ToString());
+						RadGrating[shrIndex].Enabled = true;
+						CboStartGratingID.Items.Add((shrIndex + 1).ToString());
 						if (BlnCalibration)
 						{
-							GrpGratingParam[shrllIndex].Enabled = true;
+							GrpGratingParam[shrIndex].Enabled = true;
 						}
 						else
 						{
-							GrpGratingParam[shrllIndex].Enabled = false;
+							GrpGratingParam[shrIndex].Enabled = false;
 						}
-						TxtGratingSwitchWaveLen[shrllIndex].Enabled = true;
+						TxtGratingSwitchWaveLen[shrIndex].Enabled = true;
 					}
 					else
 					{
-						RadGrating[shrllIndex].Enabled = false;
-						GrpGratingParam[shrllIndex].Enabled = false;
-						TxtGratingSwitchWaveLen[shrllIndex].Enabled = false;
+						RadGrating[shrIndex].Enabled = false;
+						GrpGratingParam[shrIndex].Enabled = false;
+						TxtGratingSwitchWaveLen[shrIndex].Enabled = false;
 					}
-					shrllIndex++;
+					shrIndex++;
 				}
-				CboStartGratingID.Text = Conversions.ToString(ShrStartGratingID);
+				CboStartGratingID.Text = ShrStartGratingID.ToString();
 				strsTemp = strsSplit[5].Split('\t');
 				shrFilterStatusTemp = Convert.ToInt16(strsTemp[0]);
 				// A filter status of 2 skips all filter setup. Otherwise the filter positions are
@@ -194,32 +192,31 @@ namespace _FENRIREL
 				// steps the positions are 0, 2000, 4000 and 6000.
 				if (shrFilterStatusTemp != 2)
 				{
-					shrIntIndex = 0;
-					// A count above 8 overflows lngFilterFixParamStep and ends up in the catch
+					shrFilterIndex = 0;
+					// A count above 8 overflows lngFilterStartStep and ends up in the catch
 					// block.
-					while (shrIntIndex < Convert.ToInt16(strsTemp[1]))
+					while (shrFilterIndex < Convert.ToInt16(strsTemp[1]))
 					{
-						lngFilterFixParamStep[shrIntIndex] = Convert.ToInt64(Math.Round(shrIntIndex * Convert.ToDouble(strsTemp[3]) / Convert.ToDouble(strsTemp[1])));
-						shrIntIndex++;
+						lngFilterStartStep[shrFilterIndex] = Convert.ToInt64(Math.Round(shrFilterIndex * Convert.ToDouble(strsTemp[3]) / Convert.ToDouble(strsTemp[1])));
+						shrFilterIndex++;
 					}
 					shrFilterCount = Convert.ToInt16(strsTemp[1]);
-					intEmendationStep = Convert.ToInt32(strsTemp[2]);
-					lngDoubleOutExitStep = Convert.ToInt64(strsTemp[3]);
-					shrIntIndex2 = Convert.ToInt16(strsTemp[4]);
+					intFilterZeroStep = Convert.ToInt32(strsTemp[2]);
+					lngFilterTotalStep = Convert.ToInt64(strsTemp[3]);
+					shrFilterUseCount = Convert.ToInt16(strsTemp[4]);
 					// Working wavelengths are stored from index 1 upward, and index 0 is left
 					// unused. SetFilterWorkParam reads them with the same 1-based indexing.
-					if (shrIntIndex2 > -1)
+					if (shrFilterUseCount > -1)
 					{
-						shrIntIndex3 = 1;
-						while (shrIntIndex3 <= shrIntIndex2)
+						shrWaveLenIndex = 1;
+						while (shrWaveLenIndex <= shrFilterUseCount)
 						{
-							strString = strsTemp[4 + shrIntIndex3];
-							dblFilterWorkParamWaveLen[shrIntIndex3] = Convert.ToDouble(strString);
-							shrIntIndex3++;
+							dblFilterWorkWaveLen[shrWaveLenIndex] = Convert.ToDouble(strsTemp[4 + shrWaveLenIndex]);
+							shrWaveLenIndex++;
 						}
 					}
 					// A failed step has shown its own message; the import stops there.
-					if (SetFilterFixParam(shrFilterCount, lngDoubleOutExitStep, intEmendationStep, lngFilterFixParamStep) == -1 || SetFilterWorkParam(shrIntIndex2, dblFilterWorkParamWaveLen) == -1 || SetFilterStatus(shrFilterStatusTemp) == -1)
+					if (SetFilterFixParam(shrFilterCount, lngFilterTotalStep, intFilterZeroStep, lngFilterStartStep) == -1 || SetFilterWorkParam(shrFilterUseCount, dblFilterWorkWaveLen) == -1 || SetFilterStatus(shrFilterStatusTemp) == -1)
 					{
 						frmWait.Close();
 						return -1;
@@ -228,11 +225,11 @@ namespace _FENRIREL
 				strsTemp = strsSplit[6].Split('\t');
 				// Row 6 applies only when its second field is not a bare "\n", that is, when the
 				// double-output values are present.
-				if (Operators.CompareString(strsTemp[1], "\n", TextCompare: false) != 0)
+				if (strsTemp[1] != "\n")
 				{
-					dblDoubleOutMaxWaveLen = Convert.ToDouble(strsTemp[1]);
+					dblDoubleOutSwitchWaveLen = Convert.ToDouble(strsTemp[1]);
 					lng1OutStartStepTemp = Convert.ToInt64(strsTemp[0]);
-					if (SetDoubleOutSwitchWaveLen(dblDoubleOutMaxWaveLen) == -1 || SetDoubleOut1OutStartStep(lng1OutStartStepTemp) == -1)
+					if (SetDoubleOutSwitchWaveLen(dblDoubleOutSwitchWaveLen) == -1 || SetDoubleOut1OutStartStep(lng1OutStartStepTemp) == -1)
 					{
 						frmWait.Close();
 						return -1;
@@ -313,7 +310,7 @@ namespace _FENRIREL
 					StrReceiver = "";
 					// The count sent is one more than the number of filters used, because an extra
 					// terminating entry is added below.
-					SendCommand("p" + Conversions.ToString(shrIntIndex) + Conversions.ToString(sFilterUseCount + 1) + "\r");
+					SendCommand("p" + shrIntIndex.ToString() + (sFilterUseCount + 1).ToString() + "\r");
 					ISWDelay();
 					for (int intIndex = 1; intIndex <= sFilterUseCount + 1; intIndex++)
 					{
@@ -331,7 +328,7 @@ namespace _FENRIREL
 						SendCommand(lngFilterStep + "\r");
 						ISWDelay();
 						StrReceiver = "";
-						SendCommand(Conversions.ToString(intIndex) + "\r");
+						SendCommand(intIndex.ToString() + "\r");
 						ISWDelay();
 					}
 				}
@@ -406,7 +403,7 @@ namespace _FENRIREL
 			int intStep = 1;
 			double dblMaxDeviation = 0;
 			double dblFullCircle = 360;
-			long lngCaliWavelen = 0;
+			long lngCaliStep = 0;
 			try
 			{
 				if (BlnBusy)
@@ -471,7 +468,7 @@ namespace _FENRIREL
 				}
 				// The conversion to steps happens before BlnBusy is set, so a throw here leaves
 				// the flag clear.
-				WaveLenToStep(sGrating, fCaliWavelen, ref lngCaliWavelen);
+				WaveLenToStep(sGrating, fCaliWavelen, ref lngCaliStep);
 				ShrReadType = 1;
 				StrReceiver = "";
 				BlnBusy = true;
@@ -483,7 +480,7 @@ namespace _FENRIREL
 				ISWDelay();
 				intStep++;
 				StrReceiver = "";
-				SendCommand(lngCaliWavelen + "\r");
+				SendCommand(lngCaliStep + "\r");
 				ISWDelay();
 				intStep++;
 				StrReceiver = "";
@@ -857,23 +854,23 @@ namespace _FENRIREL
 				if (ShrReadType == 2)
 				{
 					BlnISWReadCom = false;
-					if (Operators.CompareString(StrReceiverBigData, "", TextCompare: false) != 0)
+					if (!string.IsNullOrEmpty(StrReceiverBigData))
 					{
 						if (StrReceiverBigData.Length == 2)
 						{
-							if (Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 2), "N\r", TextCompare: false) == 0)
+							if (StrReceiverBigData.Substring(StrReceiverBigData.Length - 2) == "N\r")
 							{
 								BlnISWReadCom = true;
 							}
 						}
 						else if (StrReceiverBigData.Length == 3)
 						{
-							if (Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 3), "OK\r", TextCompare: false) == 0)
+							if (StrReceiverBigData.Substring(StrReceiverBigData.Length - 3) == "OK\r")
 							{
 								BlnISWReadCom = true;
 							}
 						}
-						else if (StrReceiverBigData.Length > 3 && (Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 3, 3), "OK\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 2, 2), "N\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E01\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E02\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E03\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E04\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E05\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E06\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E07\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 4), "E08\r", TextCompare: false) == 0))
+						else if (StrReceiverBigData.Length > 3 && (StrReceiverBigData.Substring(StrReceiverBigData.Length - 3, 3) == "OK\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 2, 2) == "N\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E01\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E02\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E03\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E04\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E05\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E06\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E07\r" || StrReceiverBigData.Substring(StrReceiverBigData.Length - 4) == "E08\r"))
 						{
 							BlnISWReadCom = true;
 						}
@@ -882,23 +879,23 @@ namespace _FENRIREL
 				else if (ShrReadType == 1)
 				{
 					BlnISWReadCom = false;
-					if (Operators.CompareString(StrReceiver, "", TextCompare: false) != 0)
+					if (!string.IsNullOrEmpty(StrReceiver))
 					{
 						if (StrReceiver.Length == 2)
 						{
-							if (Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 2), "N\r", TextCompare: false) == 0)
+							if (StrReceiver.Substring(StrReceiver.Length - 2) == "N\r")
 							{
 								BlnISWReadCom = true;
 							}
 						}
 						else if (StrReceiver.Length == 3)
 						{
-							if (Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 3), "OK\r", TextCompare: false) == 0)
+							if (StrReceiver.Substring(StrReceiver.Length - 3) == "OK\r")
 							{
 								BlnISWReadCom = true;
 							}
 						}
-						else if (StrReceiver.Length > 3 && (Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 3, 3), "OK\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 2, 2), "N\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E01\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E02\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E03\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E04\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E05\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E06\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E07\r", TextCompare: false) == 0 || Operators.CompareString(StrReceiver.Substring(StrReceiver.Length - 4, 4), "E08\r", TextCompare: false) == 0))
+						else if (StrReceiver.Length > 3 && (StrReceiver.Substring(StrReceiver.Length - 3, 3) == "OK\r" || StrReceiver.Substring(StrReceiver.Length - 2, 2) == "N\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E01\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E02\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E03\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E04\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E05\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E06\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E07\r" || StrReceiver.Substring(StrReceiver.Length - 4, 4) == "E08\r"))
 						{
 							BlnISWReadCom = true;
 						}
@@ -924,7 +921,7 @@ namespace _FENRIREL
 		{
 			int currTime = Environment.TickCount;
 			int lastReceiverTime = currTime;
-			int strAscii = 0;
+			int intAscii = 0;
 			short shrGrating = 0;
 			BlnISWReadCom = false;
 			BlnStopCommand = false;
@@ -937,16 +934,16 @@ namespace _FENRIREL
 					{
 						while (StrReceiverBigData.Length >= 1)
 						{
-							strAscii = StrReceiverBigData.Substring(0, 1).ToCharArray(0, 1)[0];
-							if (strAscii != 0)
+							intAscii = StrReceiverBigData[0];
+							if (intAscii != 0)
 							{
 								// Byte values up to 64 are forward steps. Values above 64 are
 								// taken as 64-value, so 65 means -1.
-								if (strAscii > 64)
+								if (intAscii > 64)
 								{
-									strAscii = 64 - strAscii;
+									intAscii = 64 - intAscii;
 								}
-								LngCurrStep += strAscii;
+								LngCurrStep += intAscii;
 								// The port thread appends while this loop trims, so each trim
 								// takes the lock the append takes.
 								lock (ObjReceiverBigDataLock)
@@ -971,7 +968,7 @@ namespace _FENRIREL
 							{
 								// A zero byte is not a step. If the buffer ends in "OK\r", the
 								// move is complete and the buffer is discarded.
-								if (StrReceiverBigData.Length >= 3 && Operators.CompareString(StrReceiverBigData.Substring(StrReceiverBigData.Length - 3), "OK\r", TextCompare: false) == 0)
+								if (StrReceiverBigData.Length >= 3 && StrReceiverBigData.Substring(StrReceiverBigData.Length - 3) == "OK\r")
 								{
 									BlnISWReadCom = true;
 									StrReceiverBigData = "";
