@@ -8,9 +8,9 @@ namespace _FENRIREL
 	{
         private void BtnFixAdd_Click(object sender, System.EventArgs e)
 		{
-			// num records how far the handler got, so the catch block can name the failed stage: 1
+			// intStep records how far the handler got, so the catch block can name the failed stage: 1
 			// for input checks and 2 once the move has started.
-			int num = 1;
+			int intStep = 1;
 			try
 			{
 				if (!this.BlnConnectStatus)
@@ -66,10 +66,10 @@ namespace _FENRIREL
 						// The step size is added to the last known wavelength, so with 500.00
 						// shown and a step of 2.5 the target is 502.5. Only the upper limit of the
 						// current grating is checked here.
-						double num2 = this.DblCurrWaveLen + Conversion.Val(this.NumAddOrSubValue.Value);
+						double dblTargetWaveLen = this.DblCurrWaveLen + Convert.ToDouble(this.NumAddOrSubValue.Value);
 						// ShrCurrGrating is 1-based and is used to index the per-grating limits,
 						// so it must be between 1 and the grating count.
-						if (num2 > this.DblMaxEffiWaveLen[(int)(this.ShrCurrGrating - 1)])
+						if (dblTargetWaveLen > this.DblMaxEffiWaveLen[this.ShrCurrGrating - 1])
 						{
 							if (this.ShrLanguage == 0)
 							{
@@ -83,11 +83,11 @@ namespace _FENRIREL
 						}
 						else
 						{
-							num++;
+							intStep++;
 							// Focus is moved to the stop button before the move begins, so
 							// pressing Enter during the run triggers a stop.
 							this.BtnStop.Focus();
-							this.RunToWaveLen(num2);
+							this.RunToWaveLen(dblTargetWaveLen);
 						}
 					}
 				}
@@ -97,7 +97,7 @@ namespace _FENRIREL
 				// Every catch clears BlnBusy so that a failed command does not leave the panel
 				// refusing all later actions.
 				this.BlnBusy = false;
-				switch (num)
+				switch (intStep)
 				{
 				case 1:
 					if (this.ShrLanguage == 0)
@@ -143,12 +143,11 @@ namespace _FENRIREL
 				{
 					lStep -= this.LngTotalStep;
 				}
-				short shrGratingCount = this.ShrGratingCount;
 				// Only counts of 2 and 3 are handled. Any other count leaves sGrating untouched
 				// and still returns 1.
-				if (shrGratingCount != 2)
+				if (this.ShrGratingCount != 2)
 				{
-					if (shrGratingCount == 3)
+					if (this.ShrGratingCount == 3)
 					{
 						// With three gratings the turn splits into thirds centred on 0, 1/3 and
 						// 2/3 of a turn. With LngTotalStep 12000 the bounds are 2000, 6000 and
@@ -209,7 +208,7 @@ namespace _FENRIREL
 		/// </summary>
 		private short GetGratingCurrentGrating()
 		{
-			int num = 1;
+			int intStep = 1;
 			try
 			{
 				if (this.BlnBusy)
@@ -236,8 +235,8 @@ namespace _FENRIREL
 				this.SendCommand("g\r");
 				this.ISWDelay(1500L);
 				this.BlnBusy = false;
-				num++;
-				// num moves to 2 here, so a failure past this point is reported as the assignment
+				intStep++;
+				// intStep moves to 2 here, so a failure past this point is reported as the assignment
 				// stage rather than the query stage.
 				if (this.StrReceiver != "")
 				{
@@ -253,14 +252,14 @@ namespace _FENRIREL
 					// RadGrating_CheckedChanged ignores it and does not send a grating change back
 					// to the device.
 					this.BlnNotUse = true;
-					this.RadGrating[(int)(this.ShrCurrGrating - 1)].Checked = true;
+					this.RadGrating[this.ShrCurrGrating - 1].Checked = true;
 					this.BlnNotUse = false;
 				}
 			}
 			catch (Exception)
 			{
 				this.BlnBusy = false;
-				switch (num)
+				switch (intStep)
 				{
 				case 1:
 					if (this.ShrLanguage == 0)
@@ -294,7 +293,7 @@ namespace _FENRIREL
 		/// </summary>
 		private short GetGratingCurrentWaveLen()
 		{
-			int num = 1;
+			int intStep = 1;
 			try
 			{
 				if (this.BlnBusy)
@@ -315,7 +314,7 @@ namespace _FENRIREL
 				this.SendCommand("b\r");
 				this.ISWDelay(1500L);
 				this.BlnBusy = false;
-				num++;
+				intStep++;
 				if (this.StrReceiver != "")
 				{
 					// The first character of the reply is skipped before parsing, so only the
@@ -331,7 +330,7 @@ namespace _FENRIREL
 			catch (Exception)
 			{
 				this.BlnBusy = false;
-				switch (num)
+				switch (intStep)
 				{
 				case 1:
 					if (this.ShrLanguage == 0)
@@ -361,7 +360,7 @@ namespace _FENRIREL
 		
 		private void BtnReturnZero_Click(object sender, System.EventArgs e)
 		{
-			int num = 1;
+			int intStep = 1;
 			try
 			{
 				if (!this.BlnConnectStatus)
@@ -389,16 +388,16 @@ namespace _FENRIREL
 				else
 				{
 					// The exit switch state is read again only after the return to zero finishes,
-					// and num moves to 2 so that a failure there is reported separately.
+					// and intStep moves to 2 so that a failure there is reported separately.
 					this.RunToZero();
-					num++;
+					intStep++;
 					this.GetDoubleOutSwitchStatus();
 				}
 			}
 			catch (Exception)
 			{
 				this.BlnBusy = false;
-				switch (num)
+				switch (intStep)
 				{
 				case 1:
 					if (this.ShrLanguage == 0)
@@ -426,7 +425,7 @@ namespace _FENRIREL
 		
 		private void BtnFixSub_Click(object sender, System.EventArgs e)
 		{
-			int num = 1;
+			int intStep = 1;
 			try
 			{
 				if (!this.BlnConnectStatus)
@@ -483,8 +482,8 @@ namespace _FENRIREL
 						// 500.00 shown and a step of 2.5 the target is 497.5. The lower limit is
 						// the one BtnFreeDecrease runs to: 0, or -(Emendation*SinMaxAngle) when
 						// calibrating.
-						double num2 = this.DblCurrWaveLen - Conversion.Val(this.NumAddOrSubValue.Value);
-						if (num2 > this.DblEmendation[(int)(this.ShrCurrGrating - 1)] * SinMaxAngle - 100.0 || num2 < (this.BlnCalibration ? -(this.DblEmendation[(int)(this.ShrCurrGrating - 1)] * SinMaxAngle) : 0.0))
+						double dblTargetWaveLen = this.DblCurrWaveLen - Convert.ToDouble(this.NumAddOrSubValue.Value);
+						if (dblTargetWaveLen > this.DblEmendation[this.ShrCurrGrating - 1] * SinMaxAngle - 100.0 || dblTargetWaveLen < (this.BlnCalibration ? -(this.DblEmendation[this.ShrCurrGrating - 1] * SinMaxAngle) : 0.0))
 						{
 							if (this.ShrLanguage == 0)
 							{
@@ -498,9 +497,9 @@ namespace _FENRIREL
 						}
 						else
 						{
-							num++;
+							intStep++;
 							this.BtnStop.Focus();
-							this.RunToWaveLen(num2);
+							this.RunToWaveLen(dblTargetWaveLen);
 						}
 					}
 				}
@@ -508,7 +507,7 @@ namespace _FENRIREL
 			catch (Exception)
 			{
 				this.BlnBusy = false;
-				switch (num)
+				switch (intStep)
 				{
 				case 1:
 					if (this.ShrLanguage == 0)
@@ -572,7 +571,7 @@ namespace _FENRIREL
 					}
 					this.NumRunToValue.Focus();
 				}
-				else if (Conversion.Val(this.NumRunToValue.Value) > this.DblMaxEffiWaveLen[(int)(this.ShrCurrGrating - 1)] || Conversion.Val(this.NumRunToValue.Value) < (this.BlnCalibration ? -(this.DblEmendation[(int)(this.ShrCurrGrating - 1)] * SinMaxAngle) : 0.0))
+				else if (Convert.ToDouble(this.NumRunToValue.Value) > this.DblMaxEffiWaveLen[this.ShrCurrGrating - 1] || Convert.ToDouble(this.NumRunToValue.Value) < (this.BlnCalibration ? -(this.DblEmendation[this.ShrCurrGrating - 1] * SinMaxAngle) : 0.0))
 				{
 					if (this.ShrLanguage == 0)
 					{
@@ -587,7 +586,7 @@ namespace _FENRIREL
 				else
 				{
 					this.BtnStop.Focus();
-					this.RunToWaveLen(Conversion.Val(this.NumRunToValue.Value));
+					this.RunToWaveLen(Convert.ToDouble(this.NumRunToValue.Value));
 				}
 			}
 			catch (Exception)
@@ -642,7 +641,7 @@ namespace _FENRIREL
 						// the displayed value matches the device.
 						this.CboSpeed.Text = this.ShrCurrSpeed.ToString();
 					}
-					else if (!(this.CboSpeed.Text == this.ShrCurrSpeed.ToString()))
+					else if (this.CboSpeed.Text != this.ShrCurrSpeed.ToString())
 					{
 						this.SetGratingCurrentSpeed(Convert.ToInt16(this.CboSpeed.Text));
 					}
@@ -664,7 +663,7 @@ namespace _FENRIREL
 		
 		private void RadGrating_CheckedChanged(object sender, System.EventArgs e)
 		{
-			int num = 1;
+			int intStep = 1;
 			RadioButton radioButton = (RadioButton)sender;
 			try
 			{
@@ -698,18 +697,18 @@ namespace _FENRIREL
 						}
 						else
 						{
-							// Only the first two buttons are scanned; when neither is checked num2
+							// Only the first two buttons are scanned; when neither is checked intIndex
 							// ends at 2, which selects grating 3.
-							int num2 = 0;
-							while (num2 < 2 && !this.RadGrating[num2].Checked)
+							int intIndex = 0;
+							while (intIndex < 2 && !this.RadGrating[intIndex].Checked)
 							{
-								num2++;
+								intIndex++;
 							}
 							// Controls are locked by RunningLimit(false) while the grating changes
 							// and unlocked afterwards. An exception skips the unlock.
 							this.RunningLimit(false);
-							this.SetGratingCurrentGrating(Convert.ToInt16(num2 + 1));
-							num++;
+							this.SetGratingCurrentGrating(Convert.ToInt16(intIndex + 1));
+							intStep++;
 							// After a grating change, a double-exit unit of type 1 with its switch
 							// enabled is sent back to exit 0.
 							if (this.ChkDoubleOutSwitchStatus.Checked && this.ShrDoubleOutType == 1)
@@ -724,9 +723,9 @@ namespace _FENRIREL
 			catch (Exception)
 			{
 				this.BlnBusy = false;
-				if (num != 1)
+				if (intStep != 1)
 				{
-					if (num == 2)
+					if (intStep == 2)
 					{
 						if (this.ShrLanguage == 0)
 						{
