@@ -19,7 +19,7 @@ namespace _FENRIREL
         /// </returns>
         public short RunDoubleOutStep(long lStep)
         {
-            int i = 1;
+            int intStep = 1;
             try
             {
                 // Calls are refused while another command is running, so a second command cannot
@@ -45,7 +45,7 @@ namespace _FENRIREL
 
                 // From here on a failure is reported as a position refresh error, not a move
                 // error.
-                i++;
+                intStep++;
                 // The refreshed position is read only after the busy flag is cleared, so its own
                 // busy check passes.
                 GetDoubleOutCurrStep();
@@ -55,7 +55,7 @@ namespace _FENRIREL
             {
                 // The busy flag is always cleared on failure so the instrument is not left locked.
                 BlnBusy = false;
-                switch (i)
+                switch (intStep)
                 {
                     case 1:
                         //函数RunDoubleOutStep中“移动双出口到指定步数”出现错误！
@@ -92,7 +92,7 @@ namespace _FENRIREL
         /// </returns>
         public short SetGratingSwitchParam(short sStartPosiMode, double[] dSwitchWaveLen, short sStartGratingID, double dStartWaveLen)
         {
-            int i = 1;
+            int intStep = 1;
             short j;
             long lStep = 0;
 
@@ -115,7 +115,7 @@ namespace _FENRIREL
                 // grating slot, and then the start-up step, in this order.
                 SendCommand("l" + sStartPosiMode.ToString() + "\r");
                 ISWDelay(1500);
-                i++;
+                intStep++;
                 for (j = 0; j < 3; j++)
                 {
                     // An absent grating is sent as step 0, so the device always receives three
@@ -128,14 +128,14 @@ namespace _FENRIREL
                     SendCommand(lStep.ToString() + "\r");
                     ISWDelay(1500);
                 }
-                i++;
+                intStep++;
                 // sStartGratingID is 1-based; 0 or a value above 3 throws here and is reported as
                 // the wavelength-to-step error.
                 if (BlnGratingExist[sStartGratingID - 1])
                 { WaveLenToStep(sStartGratingID, dStartWaveLen, ref lStep); }
                 else
                 { lStep = 0; }
-                i++;
+                intStep++;
                 StrReceiver = "";
                 SendCommand(lStep.ToString() + "\r");
                 ISWDelay(1500);
@@ -144,14 +144,14 @@ namespace _FENRIREL
                 // and the extra delay lets the device finish before it is queried.
                 BlnBusy = false;
                 ISWDelay(1500);
-                i++;
+                intStep++;
                 GetGratingSwitchParam();
                 return 1;
             }
             catch (Exception)
             {
                 BlnBusy = false;
-                switch (i)
+                switch (intStep)
                 {
                     case 1:
                         //函数SetGratingSwitchParam中“光栅切换位置设置”出现错误
@@ -204,7 +204,7 @@ namespace _FENRIREL
         /// </returns>
         public short SetFilterStatus(short sStatus)
         {
-            int i = 1;
+            int intStep = 1;
 
             try
             {
@@ -225,7 +225,7 @@ namespace _FENRIREL
                 // parameter setting; if the filter command fails, E01 is still sent.
                 SendCommand("S\r");
                 ISWDelay(1500);
-                i++;
+                intStep++;
                 StrReceiver = "";
                 SendCommand("f" + sStatus.ToString() + "\r");
                 ISWDelay(1500);
@@ -252,7 +252,7 @@ namespace _FENRIREL
                             MessageBox.Show("Failed to set to use filter!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
-                i++;
+                intStep++;
                 StrReceiver = "";
                 SendCommand("E01\r");
                 ISWDelay(1500);
@@ -266,7 +266,7 @@ namespace _FENRIREL
             catch (Exception)
             {
                 BlnBusy = false;
-                switch (i)
+                switch (intStep)
                 {
                     case 1:
                         //函数SetFilterStatus中“开始参数设置”出现错误
@@ -497,7 +497,7 @@ namespace _FENRIREL
                 }
                 WaveLenToStep(ShrStartGratingID, DblStartWaveLen, ref lngStartStep);
                 str = str + ShrStartPosiMode.ToString() + "\t" + lngGratingStep[0].ToString() + "\t" + lngGratingStep[1].ToString() + "\t" + lngGratingStep[2].ToString() + "\t" + lngStartStep.ToString() + "\r\n";
-                str = str + ShrFilterStatus.ToString() + "\t" + (ShrFilterCount).ToString() + "\t" + IntFilterZeroStep.ToString() + "\t" + LngFilterTotalStep.ToString() + "\t" + ShrFilterUseCount.ToString() + "\t";
+                str = str + ShrFilterStatus.ToString() + "\t" + ShrFilterCount.ToString() + "\t" + IntFilterZeroStep.ToString() + "\t" + LngFilterTotalStep.ToString() + "\t" + ShrFilterUseCount.ToString() + "\t";
                 // Used-filter wavelengths are written 1-based, with a trailing tab after each one.
                 for (i = 1; i <= ShrFilterUseCount; i++)
                 {
@@ -551,7 +551,7 @@ namespace _FENRIREL
             long lngTotalStep;               //光栅转轮总步数
             long[] lngGratingZeroStep = new long[3];              //光栅零位
             int[] intGratingDensity = new int[3];           //光栅密度
-            double dbGratingEmendation;          //光栅校正系数
+            long lngGratingEmendation;          //光栅校正系数
             double[] dblGratingEmendation = new double[3];          //光栅校正系数
             int[] intGratingBlaze = new int[3];           //光栅闪耀波长
             short shrStartPosiMode;          //开机定位模式
@@ -564,10 +564,10 @@ namespace _FENRIREL
             short shrFilterUseCount;         //启用滤光片数量
             long lngFilterTotalStep;         //滤光片转轮总步数
             int intFilterZeroStep;           //滤光片零点转步数
-            long[] lngFilterStep = new long[8];       //各滤光片开始工作位置
-            double[] dblFilterStart = new double[8];   //各滤光片开始工作波长
-            long lng1Step;           //1出口开始工作位置
-            double dblDouble;             //双出口切换波长
+            long[] lngFilterStartStep = new long[8];       //各滤光片开始工作位置
+            double[] dblFilterWorkWaveLen = new double[8];   //各滤光片开始工作波长
+            long lng1OutStartStep;           //1出口开始工作位置
+            double dblDoubleOutSwitchWaveLen;             //双出口切换波长
             short shrDoubleOutEnable;        //强制指定为某出口
             short shrDoubleOutCurrOut;         //当前出口
             short shrDoubleOutSwitchStatus;   //切换状态
@@ -641,26 +641,26 @@ namespace _FENRIREL
                 str = inMyStream.ReadLine();
                 intFilterZeroStep = Convert.ToInt32(str.Substring(str.IndexOf(":") + 1));
                 // The number of position lines read depends on the filter count read just above,
-                // mirroring SaveAllParameter; they go to lngFilterStep from index 0, the order
+                // mirroring SaveAllParameter; they go to lngFilterStartStep from index 0, the order
                 // SetFilterFixParam sends them in.
                 for (i = 1; i <= shrFilterCount; i++)
                 {
                     str = inMyStream.ReadLine();
-                    lngFilterStep[i - 1] = Convert.ToInt64(str.Substring(str.IndexOf(":") + 1));
+                    lngFilterStartStep[i - 1] = Convert.ToInt64(str.Substring(str.IndexOf(":") + 1));
                 }
                 str = inMyStream.ReadLine();
                 shrFilterUseCount = Convert.ToInt16(str.Substring(str.IndexOf(":") + 1));
-                // dblFilterStart also has 8 slots used from index 1, so more than 7 used filters
+                // dblFilterWorkWaveLen also has 8 slots used from index 1, so more than 7 used filters
                 // throws here.
                 for (i = 1; i <= shrFilterUseCount; i++)
                 {
                     str = inMyStream.ReadLine();
-                    dblFilterStart[i] = Convert.ToDouble(str.Substring(str.IndexOf(":") + 1));
+                    dblFilterWorkWaveLen[i] = Convert.ToDouble(str.Substring(str.IndexOf(":") + 1));
                 }
                 str = inMyStream.ReadLine();
-                lng1Step = Convert.ToInt64(str.Substring(str.IndexOf(":") + 1));
+                lng1OutStartStep = Convert.ToInt64(str.Substring(str.IndexOf(":") + 1));
                 str = inMyStream.ReadLine();
-                dblDouble = Convert.ToDouble(str.Substring(str.IndexOf(":") + 1));
+                dblDoubleOutSwitchWaveLen = Convert.ToDouble(str.Substring(str.IndexOf(":") + 1));
                 str = inMyStream.ReadLine();
                 shrDoubleOutEnable = Convert.ToInt16(str.Substring(str.IndexOf(":") + 1));
                 str = inMyStream.ReadLine();
@@ -687,13 +687,13 @@ namespace _FENRIREL
                         // becomes 1003 (Convert.ToInt64 rounds), 1.25 at 100 g/mm becomes 125.
                         if (intGratingDensity[i] >= 150)
                         {
-                            dbGratingEmendation = System.Convert.ToInt64(dblGratingEmendation[i] * 1000);
+                            lngGratingEmendation = Convert.ToInt64(dblGratingEmendation[i] * 1000);
                         }
                         else
                         {
-                            dbGratingEmendation = System.Convert.ToInt64(dblGratingEmendation[i] * 100);
+                            lngGratingEmendation = Convert.ToInt64(dblGratingEmendation[i] * 100);
                         }
-                        SetSpecGratingFixParam(i, lngGratingZeroStep[i], (long)dbGratingEmendation, intGratingDensity[i], intGratingBlaze[i]);
+                        SetSpecGratingFixParam(i, lngGratingZeroStep[i], lngGratingEmendation, intGratingDensity[i], intGratingBlaze[i]);
                     }
                     else
                     {
@@ -740,17 +740,17 @@ namespace _FENRIREL
                 if (shrFilterStatus != 2)
                 {
                     // A failed step has shown its own message; the import stops there.
-                    if (SetFilterFixParam(shrFilterCount, lngFilterTotalStep, intFilterZeroStep, lngFilterStep) == -1 || SetFilterWorkParam(shrFilterUseCount, dblFilterStart) == -1 || SetFilterStatus(shrFilterStatus) == -1)
+                    if (SetFilterFixParam(shrFilterCount, lngFilterTotalStep, intFilterZeroStep, lngFilterStartStep) == -1 || SetFilterWorkParam(shrFilterUseCount, dblFilterWorkWaveLen) == -1 || SetFilterStatus(shrFilterStatus) == -1)
                     {
                         frmWait.Close();
                         return -1;
                     }
                 }
-                SetDoubleOut1OutStartStep(lng1Step);
+                SetDoubleOut1OutStartStep(lng1OutStartStep);
                 SetDoubleOutCurrentOut(shrDoubleOutCurrOut);
                 SetDoubleOutEnable(shrDoubleOutEnable);
                 SetDoubleOutSwitchStatus(shrDoubleOutSwitchStatus);
-                SetDoubleOutSwitchWaveLen(dblDouble);
+                SetDoubleOutSwitchWaveLen(dblDoubleOutSwitchWaveLen);
                 SetGratingCurrentSpeed(shrCurrSpeed);
                 frmWait.Close();
                 //光谱仪系统参数导入完成
