@@ -9,19 +9,17 @@ namespace _FENRIREL
 		#region 双出口切换状态
 		private void ChkDoubleOutSwitchStatus_CheckedChanged(object sender, EventArgs e)
 		{
-			// shrFlag records the stage reached, so the catch block can tell the user which stage
+			// intStep records the stage reached, so the catch block can tell the user which stage
 			// failed: 1 means checks and assignments, 2 means the device command.
-			int shrFlag = 1;
+			int intStep = 1;
 			try
 			{
-				//@3,2016.04.13
 				if (BlnNotUse == true)
 				{
 					return;
 				}
 				if (!BlnConnectStatus)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("光谱仪未连接，请连接后重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -34,7 +32,6 @@ namespace _FENRIREL
 				}
 				if (BlnBusy)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("光谱仪忙碌中，请等待！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -43,7 +40,6 @@ namespace _FENRIREL
 					{
 						MessageBox.Show("The spectrometer is busy, please wait!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
-					//@32,2016.07.08
 					BlnNotUse = true;
 					// BlnNotUse is raised around this programmatic revert so the CheckedChanged it
 					// fires returns at the guard above instead of sending a command. The box goes
@@ -53,9 +49,8 @@ namespace _FENRIREL
 					BlnNotUse = false;
 					return;
 				}
-				shrFlag = shrFlag + 1;
+				intStep = intStep + 1;
 				//更改运行限制
-				//@5,2016.05.30
 				RunningLimit(false);
 				SetDoubleOutSwitchStatus(Convert.ToInt16(ChkDoubleOutSwitchStatus.Checked));
 				RunningLimit(true);
@@ -74,10 +69,9 @@ namespace _FENRIREL
 				// The busy flag is cleared on any failure so later actions are not refused with
 				// "busy".
 				BlnBusy = false;
-				switch (shrFlag)
+				switch (intStep)
 				{
 					case 1:
-						//@27,2016.06.20
 						if (ShrLanguage == 0)
 						{
 							MessageBox.Show("函数ChkDoubleOutSwitchStatus_CheckedChanged中“判断或赋值”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -89,7 +83,6 @@ namespace _FENRIREL
 						break;
 					case 2:
 						RunningLimit(true);
-						//@27,2016.06.20
 						if (ShrLanguage == 0)
 						{
 							MessageBox.Show("函数ChkDoubleOutSwitchStatus_CheckedChanged中“设置双出口切换状态”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -111,14 +104,12 @@ namespace _FENRIREL
 		{
 			try
 			{
-				//@33,2016.07.21
 				if (BlnNotUse == true)
 				{
 					return;
 				}
 				if (!BlnConnectStatus)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("光谱仪未连接，请连接后重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -131,7 +122,6 @@ namespace _FENRIREL
 				}
 				if (BlnBusy)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("光谱仪忙碌中，请等待！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -151,7 +141,6 @@ namespace _FENRIREL
 			catch (Exception ex)
 			{
 				BlnBusy = false;
-				//@27,2016.06.20
 				if (ShrLanguage == 0)
 				{
 					MessageBox.Show("函数ChkFilterStatus_CheckedChanged中“切换是否启用滤光片”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -167,9 +156,9 @@ namespace _FENRIREL
 		#region 设置基础参数
 		private void BtnSpecOk_Click(object sender, EventArgs e)
 		{
-			int shrFlag = 1;
-			Int16 shrNo = 0;
-			Int16 shrFor = 0;
+			int intStep = 1;
+			Int16 shrStartPosiMode = 0;
+			Int16 shrIndex = 0;
 			//光栅切换波长
 			Double[] dblGratingSwitchWaveLen = new double[3];
 			try
@@ -177,7 +166,6 @@ namespace _FENRIREL
 				//检验数据
 				if (!BlnConnectStatus)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("光谱仪未连接，请连接后重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -190,7 +178,6 @@ namespace _FENRIREL
 				}
 				if (BlnBusy)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("光谱仪忙碌中，请等待！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -203,31 +190,29 @@ namespace _FENRIREL
 				}
 				// Only existing gratings are parsed. Entries for missing gratings stay 0 in the
 				// array passed to SetGratingSwitchParam.
-				for (shrFor = 0; shrFor <= 2; shrFor++)
+				for (shrIndex = 0; shrIndex <= 2; shrIndex++)
 				{
-					if (BlnGratingExist[shrFor])
+					if (BlnGratingExist[shrIndex])
 					{
-						if (!IsNumber(TxtGratingSwitchWaveLen[shrFor].Text))
+						if (!IsNumber(TxtGratingSwitchWaveLen[shrIndex].Text))
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
-								MessageBox.Show("光栅" + (shrFor + 1).ToString() + "切换波长为空或非数值！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+								MessageBox.Show("光栅" + (shrIndex + 1).ToString() + "切换波长为空或非数值！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
 							}
 							else
 							{
-								MessageBox.Show("No. " + (shrFor + 1).ToString() + " grating switching wavelength is empty or non-numeric!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
+								MessageBox.Show("No. " + (shrIndex + 1).ToString() + " grating switching wavelength is empty or non-numeric!", "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
 							}
-							TxtGratingSwitchWaveLen[shrFor].Focus();
+							TxtGratingSwitchWaveLen[shrIndex].Focus();
 							return;
 						}
-						dblGratingSwitchWaveLen[shrFor] = Convert.ToDouble(TxtGratingSwitchWaveLen[shrFor].Text);
+						dblGratingSwitchWaveLen[shrIndex] = Convert.ToDouble(TxtGratingSwitchWaveLen[shrIndex].Text);
 					}
 				}
 				//请选择一个开机定位号
 				if (!RadStartPosiMode1.Checked && !RadStartPosiMode0.Checked)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("请选择一个开机定位位置！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -241,7 +226,6 @@ namespace _FENRIREL
 				//判断光栅是否存在
 				if (!BlnGratingExist[Convert.ToInt32(CboStartGratingID.Text) - 1])
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("开机定位光栅号不可用，请检查！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -255,7 +239,6 @@ namespace _FENRIREL
 				}
 				if (!IsNumber(TxtStartWaveLen.Text))
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("开机定位波长为空或非数值！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -267,11 +250,9 @@ namespace _FENRIREL
 					TxtStartWaveLen.Focus();
 					return;
 				}
-				//@24,6,2016.05.31
 				if (Conversion.Val(TxtStartWaveLen.Text) > DblEmendation[Convert.ToInt32(CboStartGratingID.Text) - 1] *
 				SinMaxAngle - 100)
 				{
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						MessageBox.Show("开机定位波长不在" + CboStartGratingID.Text + "号光栅覆盖的波长范围！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -290,7 +271,6 @@ namespace _FENRIREL
 				if (BlnCalibration)
 				{
 					DialogResult dr;
-					//@27,2016.06.20
 					if (ShrLanguage == 0)
 					{
 						dr = MessageBox.Show("重新设置系统参数将导致光谱仪原有参数的丢失，确定要进行修改吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
@@ -306,7 +286,6 @@ namespace _FENRIREL
 						//仪器型号
 						if (CboSpecType.Text == "")
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("仪器型号为空！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -321,7 +300,6 @@ namespace _FENRIREL
 						//光栅数量
 						if (!IsNumber(CboGratingCount.Text))
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("光栅数量为空或非数值！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -336,7 +314,6 @@ namespace _FENRIREL
 						// Only 2 or 3 gratings are accepted.
 						if (Convert.ToInt16(CboGratingCount.Text) != 2 && Convert.ToInt16(CboGratingCount.Text) != 3)
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("光栅数量只能在2和3之间选择！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -351,7 +328,6 @@ namespace _FENRIREL
 						//总步数
 						if (!IsNumber(CboTotalStep.Text))
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("总步数为空或非数值！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -366,7 +342,6 @@ namespace _FENRIREL
 						// Only these two total step counts are accepted.
 						if (Convert.ToInt64(CboTotalStep.Text) != 1152000 && Convert.ToInt64(CboTotalStep.Text) != 2304000)
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("总步数只能在1152000和2304000之间选择！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -381,7 +356,6 @@ namespace _FENRIREL
 						//出口类型
 						if (CboDoubleOutType.Text == "")
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("出口类型为空！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -396,7 +370,6 @@ namespace _FENRIREL
 						//仪器编号
 						if (!IsNumber(CboSpecNo.Text))
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("仪器编号为空或非数值！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -411,7 +384,6 @@ namespace _FENRIREL
 						// The instrument number must lie within 0 to 166777215 inclusive.
 						if (Convert.ToInt64(CboSpecNo.Text) < 0 || Convert.ToInt64(CboSpecNo.Text) > 166777215)
 						{
-							//@27,2016.06.20
 							if (ShrLanguage == 0)
 							{
 								MessageBox.Show("仪器编号的数值超出了0到166777215的范围！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -423,9 +395,8 @@ namespace _FENRIREL
 							CboSpecNo.Focus();
 							return;
 						}
-						shrFlag = shrFlag + 1;
+						intStep = intStep + 1;
 						//更改运行限制
-						//@5,2016.05.30
 						RunningLimit(false);
 						// The fixed parameters are written only when at least one differs from the
 						// stored values, which avoids an unneeded write and reconnect.
@@ -435,7 +406,7 @@ namespace _FENRIREL
 							// shorter than four characters throws, and that is reported as stage
 							// 2.
 							SetSpecFixParam(CboSpecNo.Text, Convert.ToInt16(CboGratingCount.Text), Convert.ToInt64(CboTotalStep.Text), CboSpecType.Text.Substring(4), CboDoubleOutType.SelectedIndex);
-							shrFlag = shrFlag + 1;
+							intStep = intStep + 1;
 							//断开串口
 							ClosePort();
 							//连接串口
@@ -446,25 +417,23 @@ namespace _FENRIREL
 				}
 				// The stage number reached here depends on the path: 2 outside calibration or when
 				// No is chosen, 3 when nothing changed, and 4 after a rewrite and reconnect.
-				shrFlag = shrFlag + 1;
+				intStep = intStep + 1;
 				//光栅切换模式
 				//开机定位所用光栅
 				//开机定位波长
 				if (RadStartPosiMode0.Checked)
 				{
 					// One of the two radio buttons is guaranteed checked by the check above, so
-					// shrNo is always set from the user's choice.
-					shrNo = 0;
+					// shrStartPosiMode is always set from the user's choice.
+					shrStartPosiMode = 0;
 				}
 				else if (RadStartPosiMode1.Checked)
 				{
-					shrNo = 1;
+					shrStartPosiMode = 1;
 				}
-				SetGratingSwitchParam(shrNo, dblGratingSwitchWaveLen, Convert.ToInt16(CboStartGratingID.Text), Conversion.Val(TxtStartWaveLen.Text));
+				SetGratingSwitchParam(shrStartPosiMode, dblGratingSwitchWaveLen, Convert.ToInt16(CboStartGratingID.Text), Conversion.Val(TxtStartWaveLen.Text));
 				//更改运行限制
-				//@5,2016.05.30
 				RunningLimit(true);
-				//@27,2016.06.20
 				if (ShrLanguage == 0)
 				{
 					MessageBox.Show("仪器参数设置完成！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -480,14 +449,13 @@ namespace _FENRIREL
 			{
 				BlnBusy = false;
 				// From stage 2 on the controls may be locked by RunningLimit(false).
-				if (shrFlag > 1)
+				if (intStep > 1)
 				{
 					RunningLimit(true);
 				}
-				switch (shrFlag)
+				switch (intStep)
 				{
 					case 1:
-						//@27,2016.06.20
 						if (ShrLanguage == 0)
 						{
 							MessageBox.Show("函数BtnSpecOk_Click中“数据判断”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -498,7 +466,6 @@ namespace _FENRIREL
 						}
 						break;
 					case 2:
-						//@27,2016.06.20
 						if (ShrLanguage == 0)
 						{
 							MessageBox.Show("函数BtnSpecOk_Click中“设置仪器基础参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -509,7 +476,6 @@ namespace _FENRIREL
 						}
 						break;
 					case 3:
-						//@27,2016.06.20
 						if (ShrLanguage == 0)
 						{
 							MessageBox.Show("函数BtnSpecOk_Click中“设置仪器光栅参数”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -520,7 +486,6 @@ namespace _FENRIREL
 						}
 						break;
 					case 4:
-						//@27,2016.06.20
 						if (ShrLanguage == 0)
 						{
 							MessageBox.Show("函数BtnSpecOk_Click中“设置有效性”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -564,18 +529,18 @@ namespace _FENRIREL
 				//查询光谱仪内部存储参数区
 				GrpSpecParam0.Enabled = iEnabled;
 				//根据查询结果判断光栅的数量
-				for (int shrNo = 0; shrNo < 3; shrNo++)
+				for (int intIndex = 0; intIndex < 3; intIndex++)
 				{
 					// When unlocking, only gratings that exist and lie within ShrGratingCount
 					// become editable. The rest are set to !iEnabled, which is false here.
-					if (BlnGratingExist[shrNo] == true && shrNo < ShrGratingCount)
+					if (BlnGratingExist[intIndex] == true && intIndex < ShrGratingCount)
 					{
 						//光栅参数设置区
-						GrpGratingParam[shrNo].Enabled = iEnabled;
+						GrpGratingParam[intIndex].Enabled = iEnabled;
 					}
 					else
 					{
-						GrpGratingParam[shrNo].Enabled = !iEnabled;
+						GrpGratingParam[intIndex].Enabled = !iEnabled;
 					}
 				}
 				//光栅参数设置按键
@@ -587,10 +552,10 @@ namespace _FENRIREL
 				GrpSpecParam0.Enabled = false;
 				// Outside calibration, or when locking, the stored-parameter and per-grating areas
 				// are always disabled.
-				for (int shrNo = 0; shrNo < 3; shrNo++)
+				for (int intIndex = 0; intIndex < 3; intIndex++)
 				{
 					//光栅参数设置区
-					GrpGratingParam[shrNo].Enabled = false;
+					GrpGratingParam[intIndex].Enabled = false;
 				}
 				//光栅参数设置按键
 				BtnGratingParaOk.Enabled = false;

@@ -252,7 +252,7 @@ namespace _FENRIREL
         #region 启用电动双出口
         private void ChkDoubleOutEnable_CheckedChanged(object sender, EventArgs e)
         {
-            int shrFlag = 1;
+            int intStep = 1;
             try
             {
                 if (BlnNotUse == true)
@@ -278,7 +278,7 @@ namespace _FENRIREL
                     BlnNotUse = false;
                     return;
                 }
-                shrFlag = shrFlag + 1;
+                intStep = intStep + 1;
                 RunningLimit(false);
                 SetDoubleOutEnable(Convert.ToInt16(ChkDoubleOutEnable.Checked));
                 RunningLimit(true);
@@ -286,7 +286,7 @@ namespace _FENRIREL
             catch (Exception)
             {
                 BlnBusy = false;
-                if (shrFlag == 1)
+                if (intStep == 1)
                 {
                     if (ShrLanguage == 0)
                         MessageBox.Show("函数ChkDoubleOutEnable_CheckedChanged中“判断或赋值”出现错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
