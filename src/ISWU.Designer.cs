@@ -560,8 +560,8 @@ namespace _FENRIREL
             this.CboSpecType.Name = "CboSpecType";
             this.CboSpecType.Size = new System.Drawing.Size(140, 21);
             this.CboSpecType.TabIndex = 38;
-            this.CboSpecType.Enter += new System.EventHandler(this.CboGratingType_Enter);
-            this.CboSpecType.Leave += new System.EventHandler(this.CboGratingType_Leave);
+            this.CboSpecType.Enter += new System.EventHandler(this.CboSpecType_Enter);
+            this.CboSpecType.Leave += new System.EventHandler(this.CboSpecType_Leave);
             // 
             // label10
             // 
@@ -1258,8 +1258,8 @@ namespace _FENRIREL
             this.Txt1FilterWorkWaveLen.Name = "Txt1FilterWorkWaveLen";
             this.Txt1FilterWorkWaveLen.Size = new System.Drawing.Size(100, 20);
             this.Txt1FilterWorkWaveLen.TabIndex = 117;
-            this.Txt1FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt1FilterWorkStep_Enter);
-            this.Txt1FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt1FilterWorkStep_Leave);
+            this.Txt1FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt1FilterWorkWaveLen_Enter);
+            this.Txt1FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt1FilterWorkWaveLen_Leave);
             // 
             // Txt2FilterWorkWaveLen
             // 
@@ -1267,8 +1267,8 @@ namespace _FENRIREL
             this.Txt2FilterWorkWaveLen.Name = "Txt2FilterWorkWaveLen";
             this.Txt2FilterWorkWaveLen.Size = new System.Drawing.Size(100, 20);
             this.Txt2FilterWorkWaveLen.TabIndex = 118;
-            this.Txt2FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt2FilterWorkStep_Enter);
-            this.Txt2FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt2FilterWorkStep_Leave);
+            this.Txt2FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt2FilterWorkWaveLen_Enter);
+            this.Txt2FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt2FilterWorkWaveLen_Leave);
             // 
             // Txt3FilterWorkWaveLen
             // 
@@ -1276,8 +1276,8 @@ namespace _FENRIREL
             this.Txt3FilterWorkWaveLen.Name = "Txt3FilterWorkWaveLen";
             this.Txt3FilterWorkWaveLen.Size = new System.Drawing.Size(100, 20);
             this.Txt3FilterWorkWaveLen.TabIndex = 119;
-            this.Txt3FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt3FilterWorkStep_Enter);
-            this.Txt3FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt3FilterWorkStep_Leave);
+            this.Txt3FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt3FilterWorkWaveLen_Enter);
+            this.Txt3FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt3FilterWorkWaveLen_Leave);
             // 
             // Txt4FilterWorkWaveLen
             // 
@@ -1285,8 +1285,8 @@ namespace _FENRIREL
             this.Txt4FilterWorkWaveLen.Name = "Txt4FilterWorkWaveLen";
             this.Txt4FilterWorkWaveLen.Size = new System.Drawing.Size(100, 20);
             this.Txt4FilterWorkWaveLen.TabIndex = 120;
-            this.Txt4FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt4FilterWorkStep_Enter);
-            this.Txt4FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt4FilterWorkStep_Leave);
+            this.Txt4FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt4FilterWorkWaveLen_Enter);
+            this.Txt4FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt4FilterWorkWaveLen_Leave);
             // 
             // Txt5FilterWorkWaveLen
             // 
@@ -1294,8 +1294,8 @@ namespace _FENRIREL
             this.Txt5FilterWorkWaveLen.Name = "Txt5FilterWorkWaveLen";
             this.Txt5FilterWorkWaveLen.Size = new System.Drawing.Size(100, 20);
             this.Txt5FilterWorkWaveLen.TabIndex = 121;
-            this.Txt5FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt5FilterWorkStep_Enter);
-            this.Txt5FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt5FilterWorkStep_Leave);
+            this.Txt5FilterWorkWaveLen.Enter += new System.EventHandler(this.Txt5FilterWorkWaveLen_Enter);
+            this.Txt5FilterWorkWaveLen.Leave += new System.EventHandler(this.Txt5FilterWorkWaveLen_Leave);
             // 
             // Txt6FilterWorkWaveLen
             // 
@@ -1355,8 +1355,8 @@ namespace _FENRIREL
             this.TxtDoubleOutRunToValue.Name = "TxtDoubleOutRunToValue";
             this.TxtDoubleOutRunToValue.Size = new System.Drawing.Size(100, 20);
             this.TxtDoubleOutRunToValue.TabIndex = 128;
-            this.TxtDoubleOutRunToValue.Enter += new System.EventHandler(this.TxtOutRunToValue_Enter);
-            this.TxtDoubleOutRunToValue.Leave += new System.EventHandler(this.TxtOutRunToValue_Leave);
+            this.TxtDoubleOutRunToValue.Enter += new System.EventHandler(this.TxtDoubleOutRunToValue_Enter);
+            this.TxtDoubleOutRunToValue.Leave += new System.EventHandler(this.TxtDoubleOutRunToValue_Leave);
             // 
             // label88
             // 
@@ -1379,8 +1379,8 @@ namespace _FENRIREL
             this.TxtDoubleOutAddOrSubValue.Name = "TxtDoubleOutAddOrSubValue";
             this.TxtDoubleOutAddOrSubValue.Size = new System.Drawing.Size(100, 20);
             this.TxtDoubleOutAddOrSubValue.TabIndex = 131;
-            this.TxtDoubleOutAddOrSubValue.Enter += new System.EventHandler(this.TxtOutAddOrSubValue_Enter);
-            this.TxtDoubleOutAddOrSubValue.Leave += new System.EventHandler(this.TxtOutAddOrSubValue_Leave);
+            this.TxtDoubleOutAddOrSubValue.Enter += new System.EventHandler(this.TxtDoubleOutAddOrSubValue_Enter);
+            this.TxtDoubleOutAddOrSubValue.Leave += new System.EventHandler(this.TxtDoubleOutAddOrSubValue_Leave);
             // 
             // label89
             // 
@@ -1421,8 +1421,8 @@ namespace _FENRIREL
             this.TxtDoubleOut1OutStartStep.Name = "TxtDoubleOut1OutStartStep";
             this.TxtDoubleOut1OutStartStep.Size = new System.Drawing.Size(100, 20);
             this.TxtDoubleOut1OutStartStep.TabIndex = 136;
-            this.TxtDoubleOut1OutStartStep.Enter += new System.EventHandler(this.Txt1OutStartStep_Enter);
-            this.TxtDoubleOut1OutStartStep.Leave += new System.EventHandler(this.Txt1OutStartStep_Leave);
+            this.TxtDoubleOut1OutStartStep.Enter += new System.EventHandler(this.TxtDoubleOut1OutStartStep_Enter);
+            this.TxtDoubleOut1OutStartStep.Leave += new System.EventHandler(this.TxtDoubleOut1OutStartStep_Leave);
             // 
             // label90
             // 

@@ -68,7 +68,7 @@ namespace _FENRIREL
             TxtStartWaveLen.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void CboGratingType_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void CboSpecType_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             CboSpecType.BackColor = System.Drawing.SystemColors.Window;
         }
@@ -198,61 +198,57 @@ namespace _FENRIREL
             Txt5FilterStartStep.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        /// <summary>
-        /// The filter work-step handlers recolour the matching work wavelength boxes, so the box
-        /// named here is the one that changes colour.
-        /// </summary>
-        private void Txt1FilterWorkStep_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt1FilterWorkWaveLen_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt1FilterWorkWaveLen.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void Txt2FilterWorkStep_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt2FilterWorkWaveLen_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt2FilterWorkWaveLen.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void Txt3FilterWorkStep_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt3FilterWorkWaveLen_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt3FilterWorkWaveLen.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void Txt4FilterWorkStep_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt4FilterWorkWaveLen_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt4FilterWorkWaveLen.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void Txt5FilterWorkStep_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt5FilterWorkWaveLen_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt5FilterWorkWaveLen.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void TxtOutAddOrSubValue_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void TxtDoubleOutAddOrSubValue_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             TxtDoubleOutAddOrSubValue.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void TxtOutRunToValue_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void TxtDoubleOutRunToValue_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             TxtDoubleOutRunToValue.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void Txt1OutStartStep_Leave(System.Object eventSender, System.EventArgs eventArgs)
+        private void TxtDoubleOut1OutStartStep_Leave(System.Object eventSender, System.EventArgs eventArgs)
         {
             TxtDoubleOut1OutStartStep.BackColor = System.Drawing.SystemColors.Window;
         }
 
-        private void Txt1OutStartStep_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void TxtDoubleOut1OutStartStep_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             TxtDoubleOut1OutStartStep.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void TxtOutRunToValue_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void TxtDoubleOutRunToValue_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             TxtDoubleOutRunToValue.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void TxtOutAddOrSubValue_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void TxtDoubleOutAddOrSubValue_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             TxtDoubleOutAddOrSubValue.BackColor = System.Drawing.Color.LightCyan;
         }
@@ -302,27 +298,27 @@ namespace _FENRIREL
             Txt5FilterStartStep.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void Txt1FilterWorkStep_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt1FilterWorkWaveLen_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt1FilterWorkWaveLen.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void Txt2FilterWorkStep_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt2FilterWorkWaveLen_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt2FilterWorkWaveLen.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void Txt3FilterWorkStep_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt3FilterWorkWaveLen_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt3FilterWorkWaveLen.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void Txt4FilterWorkStep_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt4FilterWorkWaveLen_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt4FilterWorkWaveLen.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void Txt5FilterWorkStep_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void Txt5FilterWorkWaveLen_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             Txt5FilterWorkWaveLen.BackColor = System.Drawing.Color.LightCyan;
         }
@@ -417,7 +413,7 @@ namespace _FENRIREL
             Txt1GratingSwitchWaveLen.BackColor = System.Drawing.Color.LightCyan;
         }
 
-        private void CboGratingType_Enter(System.Object eventSender, System.EventArgs eventArgs)
+        private void CboSpecType_Enter(System.Object eventSender, System.EventArgs eventArgs)
         {
             CboSpecType.BackColor = System.Drawing.Color.LightCyan;
         }
