@@ -24,7 +24,7 @@ namespace _FENRIREL
 			long[] LngTempFilterStartStep = new long[8]; // 滤光片数值必须小于一个无符号短整型，为了方便与应用层数据交互，采用长整型
 			// Wavelengths use indices 1 to the use count, at most 7. Index 0 is never written and
 			// stays 0.0.
-			double[] SngTempFilterWorkWaveLen = new double[8];
+			double[] DblTempFilterWorkWaveLen = new double[8];
 			bool BlnFilterFixParamChanged = false;
 
 			try
@@ -267,7 +267,7 @@ namespace _FENRIREL
 								return;
 							}
 						}
-						SngTempFilterWorkWaveLen[i] = Convert.ToDouble(TxtFilterWorkWaveLen[i].Text);
+						DblTempFilterWorkWaveLen[i] = Convert.ToDouble(TxtFilterWorkWaveLen[i].Text);
 					}
 				}
 				
@@ -278,7 +278,7 @@ namespace _FENRIREL
 				// Read the group's Enabled state before RunningLimit(false) disables the
 				// interface, so the later decision to send wavelengths uses the state the user
 				// saw.
-				bool blnTemp = GrpFilterWorkWavelen.Enabled;
+				bool blnSetWorkWaveLen = GrpFilterWorkWavelen.Enabled;
 
 				// Turns the interface red and disables it while the device is being written.
 				// RunningLimit(true) below re-enables it after both writes.
@@ -295,11 +295,11 @@ namespace _FENRIREL
 					}
 				}
 			
-				if (blnTemp) // 設置滤光片作用波長
+				if (blnSetWorkWaveLen) // 設置滤光片作用波長
 				{
 					// Sends only the first use-count wavelengths from the array, starting at index
 					// 1.
-					SetFilterWorkParam(Convert.ToInt16(CboFilterUseCount.Text), SngTempFilterWorkWaveLen);
+					SetFilterWorkParam(Convert.ToInt16(CboFilterUseCount.Text), DblTempFilterWorkWaveLen);
 				}
 				RunningLimit(true);
 
