@@ -11,7 +11,7 @@ namespace _FENRIREL
 
     public partial class ISWU : UserControl
     {
-        #region Cool event handlers
+        #region 用户界面事件
 
         private void BtnDoubleOutSwitchWaveLenSet_Click(object sender, EventArgs e)
         {
@@ -243,7 +243,7 @@ namespace _FENRIREL
         }
         #endregion
 
-        #region Cool Methods
+        #region 私有函数
 
         //生产环境参数设置
         private short SetSpecFixParam(string sSpecNo, int iGratingCount, long lTotalStep, string sSpecType, int iDoubleOutType)
@@ -297,7 +297,7 @@ namespace _FENRIREL
                     ISWDelay(1500);
 
                     StrReceiver = "";
-                    SendCommand(Convert.ToInt32(750) + "\r");
+                    SendCommand(750 + "\r");
                     ISWDelay(1500);
                 }
 
@@ -396,7 +396,7 @@ namespace _FENRIREL
         }
 
         //设置光谱仪光栅参数
-        private short SetSpecGratingFixParam(short sGrating, long lZeroPos, long lEmendation, int iReticleCount, int lBlazeWaveLen)
+        private short SetSpecGratingFixParam(short sGrating, long lZeroPos, long lEmendation, int iReticleCount, int iBlazeWaveLen)
         {
             int Step = 1;
             try
@@ -439,7 +439,7 @@ namespace _FENRIREL
             
                 Step = 6;
                 StrReceiver = "";
-                SendCommand(lBlazeWaveLen + "\r");
+                SendCommand(iBlazeWaveLen + "\r");
                 ISWDelay(1500);
             
                 Step = 7;
