@@ -48,7 +48,7 @@ namespace _FENRIREL
                 if (dts < 0)
                 {
                     // A negative angle is shifted by one full turn: 2*T plus (steps for the angle
-                    // + zero step - T) equals T + angle steps + zero step. Line 56 then brings the
+                    // + zero step - T) equals T + angle steps + zero step. The check below brings the
                     // result back into range when it exceeds T.
                     lStep = 2 * LngTotalStep + Convert.ToInt64(Math.Round(dts * 0.5 * LngTotalStep / PI + LngZeroStep[sGrating - 1] - LngTotalStep,
                         MidpointRounding.AwayFromZero));
@@ -739,7 +739,7 @@ namespace _FENRIREL
                     this.BlnNotUse = true;
                     // A status of 0 sets the checkbox to false; any other value sets it to true.
                     this.ChkDoubleOutSwitchStatus.Checked = Convert.ToBoolean(sStatus);
-                    this.ShrDoubleOutSwitchStatus = (short)sStatus;
+                    this.ShrDoubleOutSwitchStatus = sStatus;
                     this.BlnNotUse = false;
                 }
 

@@ -558,7 +558,7 @@ namespace _FENRIREL
         /// </summary>
         public short StepToWaveLength(short sGrating, long lStep, ref double dWaveLen)//步数转换波长
         {
-            double dStep;
+            double dAngle;
 
             try
             {
@@ -579,22 +579,22 @@ namespace _FENRIREL
                 // Maps a step to a grating angle measured from that grating's zero position: angle
                 // = (lStep - zero) / LngTotalStep * 2π. For example, with LngTotalStep 36000, zero
                 // 1000 and lStep 10000, the angle is 9000/36000 * 2π = π/2.
-                dStep = (lStep - LngZeroStep[sGrating - 1]) * 2L * PI / LngTotalStep;//角度 = 零位步数 / 总步数 * 2π
+                dAngle = (lStep - LngZeroStep[sGrating - 1]) * 2L * PI / LngTotalStep;//角度 = 零位步数 / 总步数 * 2π
                 // A step below the zero position gives a negative angle. Wrapping it forward by
                 // one full turn keeps the angle in [0, 2π) for the sine below. For example, with
                 // zero 1000 and lStep 500 on 36000 steps, the angle comes from 35500 steps.
-                if (dStep < 0)
+                if (dAngle < 0)
                 {
                     // This equals the first angle plus 2π, so it is the same point on the circle.
                     // The wrap handles only one turn, which holds because lStep and the zero step
                     // both lie within 0..LngTotalStep.
-                    dStep = (LngTotalStep - LngZeroStep[sGrating - 1] + lStep) * 2L * PI / LngTotalStep;
+                    dAngle = (LngTotalStep - LngZeroStep[sGrating - 1] + lStep) * 2L * PI / LngTotalStep;
                 }
 
                 // The wavelength is the grating constant times sin(angle), rounded to two
                 // decimals. Angles past π give a negative sine and so a negative wavelength.
                 // Nothing here rejects that, so callers get it as it is.
-                dWaveLen = Math.Round(DblEmendation[sGrating - 1] * Math.Sin(dStep), 2);//波长 = 光栅常数 * sin角度
+                dWaveLen = Math.Round(DblEmendation[sGrating - 1] * Math.Sin(dAngle), 2);//波长 = 光栅常数 * sin角度
 
                 return 1;
 
