@@ -36,24 +36,24 @@ namespace _FENRIREL
                 // StrReceiver is cleared before every command, so each check after the delay sees
                 // only what arrived for that command. Every command gets a fixed 1500 ms wait
                 // instead of a check for a complete reply.
-                SendCommand("Q" + (char)13);
+                SendCommand("Q\r");
                 ISWDelay(1500);
                 Step++;
 
                 StrReceiver = "";
-                SendCommand("F" + (char)13);
+                SendCommand("F\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
                 if (StrReceiver == "")
                 {
-                    SendCommand("E" + (char)13);
+                    SendCommand("E\r");
                     ISWDelay(1500);
                     return -1;
                 }
 
                 string[] FilterPara;
-                FilterPara = StrReceiver.Split((char)13);
+                FilterPara = StrReceiver.Split('\r');
                 Step++;
                 // A first field that is "OK" or an error code E01 to E08 means the reply has no
                 // filter data, and the parameters are skipped. Any other first field is taken as a
@@ -139,7 +139,7 @@ namespace _FENRIREL
                 StrReceiver = "";
                 // "E" closes the query session. The catch block sends it as well, so every path
                 // after "Q" ends the same way.
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -149,7 +149,7 @@ namespace _FENRIREL
             {
                 ShrReadType = 1;
                 StrReceiver = "";
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -222,27 +222,27 @@ namespace _FENRIREL
                 BlnBusy = true;
                 StrReceiver = "";
                 // "Q" opens the query session before the grating request, as in the other queries.
-                SendCommand("Q" + (char)13);
+                SendCommand("Q\r");
                 ISWDelay(1500);
                 Step++;
 
                 StrReceiver = "";
                 // Gratings are numbered from 0 here and from 1 on the instrument, with a "T0"
                 // prefix: grating 0 is sent as "T01", grating 2 as "T03".
-                SendCommand("T0" + (grating + 1).ToString() + (char)13);
+                SendCommand("T0" + (grating + 1).ToString() + "\r");
                 ISWDelay(1500);
                 Step++;
 
                 string[] GraPara;
                 // A bare "N" reply means the instrument has no such grating. The combo boxes are
                 // then left as they were.
-                if (StrReceiver == "N" + (char)13)
+                if (StrReceiver == "N\r")
                 {
                     BlnGratingExist[grating] = false;
                 }
                 else
                 {
-                    GraPara = StrReceiver.Split((char)13);
+                    GraPara = StrReceiver.Split('\r');
                     // Reply layout: [0] zero step, [1] raw correction, [2] line density, [3] blaze
                     // wavelength. The line density is read first, because the scaling of the
                     // correction depends on it.
@@ -278,7 +278,7 @@ namespace _FENRIREL
 
                 Step++;
                 StrReceiver = "";
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -289,7 +289,7 @@ namespace _FENRIREL
             {
                 ShrReadType = 1;
                 StrReceiver = "";
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -362,11 +362,11 @@ namespace _FENRIREL
                 ShrReadType = 1;
                 StrReceiver = "";
                 BlnBusy = true;
-                SendCommand("Q" + (char)13);
+                SendCommand("Q\r");
                 ISWDelay(1500);
                 // E03 after "Q" means the parameters were not found, so the query stops before "L"
                 // is sent.
-                if (StrReceiver == "E03" + (char)13)
+                if (StrReceiver == "E03\r")
                 {
                     BlnBusy = false;
                     if (ShrLanguage == 0)
@@ -382,21 +382,21 @@ namespace _FENRIREL
                 // After E06, the sequence "S", "f0", "E01" runs before the query goes on. The
                 // catch messages call these stages start setting, filter switching off, and
                 // setting done (Steps 2 to 4).
-                if (StrReceiver == "E06" + (char)13)
+                if (StrReceiver == "E06\r")
                 {
                     Step++;
                     StrReceiver = "";
-                    SendCommand("S" + (char)13);
+                    SendCommand("S\r");
                     ISWDelay(1500);
 
                     Step++;
                     StrReceiver = "";
-                    SendCommand("f0" + (char)13);
+                    SendCommand("f0\r");
                     ISWDelay(1500);
                     Step++;
 
                     StrReceiver = "";
-                    SendCommand("E01" + (char)13);
+                    SendCommand("E01\r");
                     ISWDelay(1500);
                 }
 
@@ -404,12 +404,12 @@ namespace _FENRIREL
                 // system parameter query, whether or not the E06 branch ran.
                 Step = 5;
                 StrReceiver = "";
-                SendCommand("L" + (char)13);
+                SendCommand("L\r");
                 ISWDelay(1500);
 
                 if (StrReceiver == "")
                 {
-                    SendCommand("E" + (char)13);
+                    SendCommand("E\r");
                     ISWDelay(1500);
                     BlnBusy = false;
                     return -1;
@@ -418,7 +418,7 @@ namespace _FENRIREL
                 string[] SpecPara;
                 // Reply layout for "L": [0] spectrometer number, [1] grating count, [2] total
                 // step.
-                SpecPara = StrReceiver.Split((char)13);
+                SpecPara = StrReceiver.Split('\r');
                 StrSpecNo = SpecPara[0];
                 CboSpecNo.Text = StrSpecNo;
                 ShrGratingCount = Convert.ToInt16(SpecPara[1]);
@@ -433,7 +433,7 @@ namespace _FENRIREL
 
                 Step++;
                 StrReceiver = "";
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -444,7 +444,7 @@ namespace _FENRIREL
             {
                 ShrReadType = 1;
                 StrReceiver = "";
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -641,7 +641,7 @@ namespace _FENRIREL
                 BlnBusy = true;
                 ShrReadType = 1;
                 StrReceiver = "";
-                SendCommand("Q" + (char)13);
+                SendCommand("Q\r");
                 ISWDelay(1500);
                 Step++;
 
@@ -649,19 +649,19 @@ namespace _FENRIREL
                 StrReceiver = "";
                 BlnBusy = true;
                 // The request is "p", then the grating count, then "8".
-                SendCommand("p" + ShrGratingCount.ToString() + "8" + (char)13);
+                SendCommand("p" + ShrGratingCount.ToString() + "8\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
                 if (StrReceiver == "")
                 {
-                    SendCommand("E" + (char)13);
+                    SendCommand("E\r");
                     ISWDelay(1500);
                     return -1;
                 }
 
                 string[] FilterInfo;
-                FilterInfo = StrReceiver.Split((char)13);
+                FilterInfo = StrReceiver.Split('\r');
                 Step++;
                 // Besides "OK" and E01 to E08, a "/" reply also means there is no working-range
                 // data.
@@ -701,7 +701,7 @@ namespace _FENRIREL
 
                 Step++;
                 StrReceiver = "";
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -711,7 +711,7 @@ namespace _FENRIREL
             {
                 ShrReadType = 1;
                 StrReceiver = "";
-                SendCommand("E" + (char)13);
+                SendCommand("E\r");
                 ISWDelay(1500);
 
                 BlnBusy = false;
@@ -785,7 +785,7 @@ namespace _FENRIREL
                 ShrReadType = 1;
                 StrReceiver = "";
                 BlnBusy = true;
-                SendCommand("?" + (char)13);
+                SendCommand("?\r");
                 // The identification reply gets 5000 ms instead of the usual 1500 ms.
                 ISWDelay(5000);
                 BlnBusy = false;
@@ -798,7 +798,7 @@ namespace _FENRIREL
                 if (StrReceiver.Length > 5)
                 {
                     // Reply layout: [0] model string, [1] double-exit type, [2] "OK".
-                    ConnectInfo = StrReceiver.Split((char)13);
+                    ConnectInfo = StrReceiver.Split('\r');
                     // The third field must be exactly "OK"; anything else is reported as a failed
                     // connection.
                     if (ConnectInfo[2] != "OK")
