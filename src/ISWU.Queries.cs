@@ -91,16 +91,16 @@ namespace _FENRIREL
                         // becomes 4.
                         PriCount = Convert.ToInt16(CboFilterUseCount.Text);
                         CboFilterUseCount.Items.Clear();
-                        int SI;
-                        for (SI = 0; SI < ShrFilterCount; SI++)
+                        int i;
+                        for (i = 0; i < ShrFilterCount; i++)
                         {
                             // Reply layout: [0] status, [1] filter count, [2] zero step, [3] total
                             // step, then one start step per filter from [4]. A reply with fewer
                             // fields than the count claims throws here.
-                            LngFilterStartStep[SI] = Convert.ToInt64(FilterPara[SI + 4]);
-                            if (SI > 0)
+                            LngFilterStartStep[i] = Convert.ToInt64(FilterPara[i + 4]);
+                            if (i > 0)
                             {
-                                CboFilterUseCount.Items.Add(SI.ToString());
+                                CboFilterUseCount.Items.Add(i.ToString());
                             }
                         }
                         if (PriCount < ShrFilterCount)
@@ -120,16 +120,16 @@ namespace _FENRIREL
 
                         // There are 8 start-step boxes. Filters past the reported count keep their
                         // old text but are disabled.
-                        for (SI = 0; SI < 8; SI++)
+                        for (i = 0; i < 8; i++)
                         {
-                            if (SI < ShrFilterCount)
+                            if (i < ShrFilterCount)
                             {
-                                TxtFilterStartStep[SI].Enabled = true;
-                                TxtFilterStartStep[SI].Text = LngFilterStartStep[SI].ToString();
+                                TxtFilterStartStep[i].Enabled = true;
+                                TxtFilterStartStep[i].Text = LngFilterStartStep[i].ToString();
                             }
                             else
                             {
-                                TxtFilterStartStep[SI].Enabled = false;
+                                TxtFilterStartStep[i].Enabled = false;
                             }
                         }
                     }
@@ -521,7 +521,7 @@ namespace _FENRIREL
         /// </summary>
         private void CboFilterCount_SelectedIndexChanged(object sender, EventArgs e)
         {
-            short SI;
+            short i;
             // -1 means no previous use count was selected, so the last item is chosen instead.
             short PriCount = -1;
             if (BlnNotUse == true)
@@ -534,9 +534,9 @@ namespace _FENRIREL
             }
             CboFilterUseCount.Items.Clear();
             // The choices run from 1 to filter count minus 1. A count of 4 gives "1", "2", "3".
-            for (SI = 1; SI < Convert.ToInt16(CboFilterCount.Text); SI++)
+            for (i = 1; i < Convert.ToInt16(CboFilterCount.Text); i++)
             {
-                CboFilterUseCount.Items.Add(SI.ToString());
+                CboFilterUseCount.Items.Add(i.ToString());
             }
             if (PriCount < Convert.ToInt16(CboFilterCount.Text) && PriCount != -1)
             {
@@ -548,15 +548,15 @@ namespace _FENRIREL
             }
 
             // Box 0 is not touched here; only boxes 1 to 7 follow the filter count.
-            for (SI = 1; SI < 8; SI++)
+            for (i = 1; i < 8; i++)
             {
-                if (SI < Convert.ToInt32(CboFilterCount.Text))
+                if (i < Convert.ToInt32(CboFilterCount.Text))
                 {
-                    TxtFilterStartStep[SI].Enabled = true;
+                    TxtFilterStartStep[i].Enabled = true;
                 }
                 else
                 {
-                    TxtFilterStartStep[SI].Enabled = false;
+                    TxtFilterStartStep[i].Enabled = false;
                 }
             }
         }
@@ -567,7 +567,7 @@ namespace _FENRIREL
         /// </summary>
         private void CboGratingCount_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int SI;
+            int i;
             int ID;
             if (BlnNotUse == true)
             {
@@ -576,34 +576,34 @@ namespace _FENRIREL
             ID = Convert.ToInt16(CboStartGratingID.Text);
             CboStartGratingID.Items.Clear();
 
-            for (SI = 0; SI < 3; SI++)
+            for (i = 0; i < 3; i++)
             {
-                if (SI < Convert.ToInt16(CboGratingCount.Text))
+                if (i < Convert.ToInt16(CboGratingCount.Text))
                 {
-                    RadGrating[SI].Enabled = true;
-                    CboStartGratingID.Items.Add((SI + 1).ToString());
+                    RadGrating[i].Enabled = true;
+                    CboStartGratingID.Items.Add((i + 1).ToString());
                     // The parameter groups of active gratings can be edited only in calibration
                     // mode.
                     if (BlnCalibration == true)
                     {
-                        GrpGratingParam[SI].Enabled = true;
+                        GrpGratingParam[i].Enabled = true;
                     }
                     else
                     {
-                        GrpGratingParam[SI].Enabled = false;
+                        GrpGratingParam[i].Enabled = false;
                     }
-                    TxtGratingSwitchWaveLen[SI].Enabled = true;
+                    TxtGratingSwitchWaveLen[i].Enabled = true;
                 }
                 else
                 {
-                    RadGrating[SI].Enabled = false;
-                    GrpGratingParam[SI].Enabled = false;
+                    RadGrating[i].Enabled = false;
+                    GrpGratingParam[i].Enabled = false;
                     // Gratings past the count are shown with all parameters "0".
-                    CboZeroStep[SI].Text = "0";
-                    CboReticleCount[SI].Text = "0";
-                    CboEmendation[SI].Text = "0";
-                    CboBlazeWaveLen[SI].Text = "0";
-                    TxtGratingSwitchWaveLen[SI].Enabled = false;
+                    CboZeroStep[i].Text = "0";
+                    CboReticleCount[i].Text = "0";
+                    CboEmendation[i].Text = "0";
+                    CboBlazeWaveLen[i].Text = "0";
+                    TxtGratingSwitchWaveLen[i].Enabled = false;
                 }
             }
 
@@ -672,29 +672,29 @@ namespace _FENRIREL
                     ShrFilterUseCount = Convert.ToInt16(Convert.ToInt16(FilterInfo[0]) - 1);
                     CboFilterUseCount.Text = ShrFilterUseCount.ToString();
 
-                    int SI;
-                    // After the count come pairs of (step, filter slot): [SI] is the work step and
-                    // [SI+1] is the slot it belongs to. A use count of 2 reads fields 1 to 4.
-                    for (SI = 1; SI <= 2 * ShrFilterUseCount; SI += 2)
+                    int i;
+                    // After the count come pairs of (step, filter slot): [i] is the work step and
+                    // [i+1] is the slot it belongs to. A use count of 2 reads fields 1 to 4.
+                    for (i = 1; i <= 2 * ShrFilterUseCount; i += 2)
                     {
-                        LngFilterWorkStep[Convert.ToInt32(FilterInfo[SI + 1])] = Convert.ToInt32(FilterInfo[SI]);
+                        LngFilterWorkStep[Convert.ToInt32(FilterInfo[i + 1])] = Convert.ToInt32(FilterInfo[i]);
                     }
 
                     // Only slots 1 to 7 are used. A slot at or below the use count is converted to
                     // a wavelength and shown with no decimals; the rest are disabled.
-                    for (SI = 1; SI < 8; SI++)
+                    for (i = 1; i < 8; i++)
                     {
-                        if (SI <= ShrFilterUseCount)
+                        if (i <= ShrFilterUseCount)
                         {
                             // The grating count is passed to StepToWaveLength together with the
                             // work step.
-                            StepToWaveLength(ShrGratingCount, LngFilterWorkStep[SI], ref DblFilterWorkWavelen[SI]);
-                            TxtFilterWorkWaveLen[SI].Text = DblFilterWorkWavelen[SI].ToString("0");
-                            TxtFilterWorkWaveLen[SI].Enabled = true;
+                            StepToWaveLength(ShrGratingCount, LngFilterWorkStep[i], ref DblFilterWorkWavelen[i]);
+                            TxtFilterWorkWaveLen[i].Text = DblFilterWorkWavelen[i].ToString("0");
+                            TxtFilterWorkWaveLen[i].Enabled = true;
                         }
                         else
                         {
-                            TxtFilterWorkWaveLen[SI].Enabled = false;
+                            TxtFilterWorkWaveLen[i].Enabled = false;
                         }
                     }
                 }
