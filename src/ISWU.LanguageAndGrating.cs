@@ -262,8 +262,8 @@ namespace _FENRIREL
             // DblMaxEffiWaveLen first holds Emendation*SinMaxAngle and is then overwritten by
             // StepToWaveLength with the wavelength at the clamped step. Gratings not processed
             // keep their earlier values.
-            double Fcur = 0;                                    //临时变量
-            double SinFcur = 0;                                 //临时变量
+            double dblAngle = 0;                                    //临时变量
+            double dblSinAngle = 0;                                 //临时变量
             short sCounter = 0;
             // Indexed by grating number minus one, so only gratings 1 to 3 fit.
             long[] LngAngular = new long[3];    //步值合集   
@@ -280,25 +280,25 @@ namespace _FENRIREL
 	                    // 将SinMaxAngle由最大波长的光栅上转到其他光栅上
 	                    DblMaxEffiWaveLen[sCounter-1] = DblEmendation[sCounter-1]*SinMaxAngle;
 	                    // 所有光栅上的输入光束角
-	                    Fcur = Math.Atan(DblMaxEffiWaveLen[sCounter-1]/Math.Sqrt(Math.Pow(DblEmendation[sCounter-1], 2)-Math.Pow(DblMaxEffiWaveLen[sCounter-1], 2)));
-	                    // Fcur equals asin(SinMaxAngle) when the emendation is positive. If
+	                    dblAngle = Math.Atan(DblMaxEffiWaveLen[sCounter-1]/Math.Sqrt(Math.Pow(DblEmendation[sCounter-1], 2)-Math.Pow(DblMaxEffiWaveLen[sCounter-1], 2)));
+	                    // dblAngle equals asin(SinMaxAngle) when the emendation is positive. If
 	                    // |wavelength| reaches the emendation, the square root gives NaN or the
 	                    // divisor becomes zero, Convert.ToInt64 throws, and the catch below ends
 	                    // the loop silently.
-	                    if(Fcur < 0)    //理论上零位不会在电机的负方向
+	                    if(dblAngle < 0)    //理论上零位不会在电机的负方向
 	                    {
 	                    	 // A negative angle offset is moved forward by one full revolution so
 	                    	 // the step stays in range. For example, with LngTotalStep 8000, zero
-	                    	 // 500 and Fcur -π/6, the result is 8000 + round(-666.67 + 500) =
+	                    	 // 500 and dblAngle -π/6, the result is 8000 + round(-666.67 + 500) =
 	                    	 // 7833.
-	                    	 LngAngular[sCounter-1] = Convert.ToInt64(2 * LngTotalStep + Math.Round(0.5 * Fcur * LngTotalStep / PI + LngZeroStep[sCounter-1] - LngTotalStep));
+	                    	 LngAngular[sCounter-1] = Convert.ToInt64(2 * LngTotalStep + Math.Round(0.5 * dblAngle * LngTotalStep / PI + LngZeroStep[sCounter-1] - LngTotalStep));
 	                    }
 	                    else
 	                    {
-	                    	 // Steps = Fcur/(2π) * LngTotalStep + zero. For example, with
-	                    	 // LngTotalStep 8000, zero 500 and Fcur π/6, the result is
+	                    	 // Steps = dblAngle/(2π) * LngTotalStep + zero. For example, with
+	                    	 // LngTotalStep 8000, zero 500 and dblAngle π/6, the result is
 	                    	 // round(666.67 + 500) = 1167.
-	                    	 LngAngular[sCounter-1] = Convert.ToInt64(Math.Round(0.5 * Fcur * LngTotalStep / PI + LngZeroStep[sCounter-1]));
+	                    	 LngAngular[sCounter-1] = Convert.ToInt64(Math.Round(0.5 * dblAngle * LngTotalStep / PI + LngZeroStep[sCounter-1]));
 	                    }
 	                    // A position beyond one revolution is wrapped back by one revolution.
 	                    if (LngAngular[sCounter-1] > LngTotalStep)
@@ -312,16 +312,16 @@ namespace _FENRIREL
 	                    {
 	                        // LngTotalStep is one full turn, so the step offset from zero converts
 	                        // to radians as offset * 2π / LngTotalStep.
-	                        Fcur = (LngAngular[sCounter-1] - LngZeroStep[sCounter-1]) * 2 * PI / LngTotalStep;
+	                        dblAngle = (LngAngular[sCounter-1] - LngZeroStep[sCounter-1]) * 2 * PI / LngTotalStep;
 	                        // A step below the zero position is measured the other way around the
 	                        // circle, by adding one full revolution.
-	                        if (Fcur < 0)
+	                        if (dblAngle < 0)
 	                        {
-	                            Fcur = (LngTotalStep - LngZeroStep[sCounter-1] + LngAngular[sCounter-1]) * 2 * PI / LngTotalStep;
+	                            dblAngle = (LngTotalStep - LngZeroStep[sCounter-1] + LngAngular[sCounter-1]) * 2 * PI / LngTotalStep;
 	                        }
-	                        SinFcur = Math.Sin(Fcur);
+	                        dblSinAngle = Math.Sin(dblAngle);
 	                        // 正弦函数值表现了出射波长，正弦函数值为正则出射波长为紫外光
-	                        if (SinFcur > Math.Sin(PI / 3))    //满足光学原理而设定
+	                        if (dblSinAngle > Math.Sin(PI / 3))    //满足光学原理而设定
 	                        {
 	                            // Which formula applies depends on where the zero position sits
 	                            // relative to the first eighth of a turn. For example, with
@@ -337,7 +337,7 @@ namespace _FENRIREL
 	                        }
 	
 	                        // 正弦函数值表现了出射波长，正弦函数值为负则出射波长为红外光
-	                        if ((SinFcur < 0) && (Math.Abs(SinFcur) > Math.Sin(PI / 3)))  //满足光学原理而设定
+	                        if ((dblSinAngle < 0) && (Math.Abs(dblSinAngle) > Math.Sin(PI / 3)))  //满足光学原理而设定
 	                        {
 	                            if (LngZeroStep[sCounter-1] < (LngTotalStep / 8))
 	                            {
